@@ -1,0 +1,53 @@
+using Selmevik.Billing.Core.DataLayer.Entities;
+using System;
+using Selmevik.Billing.Core.DataLayer.Repositories;
+
+namespace Selmevik.Billing.Core.Sdk.BusinessLogic
+{
+    /// <summary>
+    /// Hands out sequential document numbers, kept per reseller and per document type.
+    /// </summary>
+    public class DocumentNumberProvider
+    {
+		public int GetNextInvoiceNumber(Guid resellerId)
+		{
+			return GetNextNumber(resellerId, SequenceCounterData.CounterType.Invoice);
+		}
+
+		public int GetNextOrderNumber(Guid resellerId)
+		{
+			return GetNextNumber(resellerId, SequenceCounterData.CounterType.OrderOrQuote);
+		}
+
+		public int GetNextSubscriptionNumber(Guid resellerId)
+		{
+			return GetNextNumber(resellerId, SequenceCounterData.CounterType.Subscription);
+		}
+
+		public int GetNextCreditInvoiceNumber(Guid resellerId)
+		{
+			return GetNextNumber(resellerId, SequenceCounterData.CounterType.CreditNoteInvoice);
+		}
+
+        private static int GetNextNumber(Guid resellerId, int counterType)
+        {
+            // Zero is returned when the reseller has no counter of this type.
+            int result = 0;
+			using (var repository = new SequenceCounterRepository())
+			{
+				var counter = repository.GetByResellerAndType(resellerId, counterType);
+
+				if (counter != null)
+				{
+					// Post-increment: the stored value is handed out and value+1 is saved. A
+					// counter holding 100 returns 100 and stores 101.
+					result = counter.Value++;
+					repository.Save(counter);
+				}
+			}
+            return result;
+        }
+    
+    }
+
+}

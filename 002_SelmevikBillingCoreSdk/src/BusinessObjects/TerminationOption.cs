@@ -1,0 +1,16 @@
+using System.Runtime.Serialization;
+
+namespace Selmevik.Billing.Core.Sdk.BusinessObjects
+{
+    /// <summary>
+    /// Member names are part of the data contract, so renaming one breaks clients.
+    /// </summary>
+    [DataContractAttribute()]
+    public enum TerminationOption
+    {
+        [EnumMemberAttribute]
+        Immediate = 0,
+        [EnumMemberAttribute]
+        EndOfCurrentSubscription = 1
+    }
+}
