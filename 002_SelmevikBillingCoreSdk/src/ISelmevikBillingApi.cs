@@ -16,6 +16,9 @@ using Selmevik.Billing.Core.Sdk.Events.HeartBeat;
 using Selmevik.Billing.Core.Sdk.Events.Invoices;
 using Selmevik.Billing.Core.Sdk.Events.Orders;
 using Selmevik.Billing.Core.Sdk.Events.Customers;
+using Country = Selmevik.Billing.Core.Sdk.BusinessObjects.Country;
+using FaultInformation = Selmevik.Billing.Core.Sdk.Exceptions.FaultInformation;
+using VersionInfo = Selmevik.Common.VersionInfo;
 
 namespace Selmevik.Billing.Core.Sdk
 {

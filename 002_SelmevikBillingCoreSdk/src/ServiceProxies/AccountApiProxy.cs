@@ -2,6 +2,7 @@ using System;
 using System.ServiceModel;
 using Selmevik.Common;
 using Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
+using VersionInfo = Selmevik.Billing.Core.Sdk.SelmevikAccountApi.VersionInfo;
 
 namespace Selmevik.Billing.Core.Sdk.ServiceProxies
 {
