@@ -20,7 +20,7 @@ namespace Selmevik.Billing.Core.DataLayer.Entities
 
         /// <summary>
         /// Status is a plain int, and repositories filter it against casted enum values such as
-        /// AccountTerminationStatus.Active.
+        /// AccountStatusChangeRequestStatusType.Pending.
         /// </summary>
         public virtual int Status { get; set; }
 

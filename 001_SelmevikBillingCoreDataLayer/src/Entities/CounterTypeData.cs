@@ -1,4 +1,3 @@
-using Selmevik.Common.ExceptionHandling;
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using Selmevik.Common.ExceptionHandling;
 using System;
 
 namespace Selmevik.Billing.Core.DataLayer.Entities

@@ -5,6 +5,7 @@ using System.Linq;
 using NHibernate.Criterion;
 
 using Selmevik.Billing.Core.DataLayer.Entities;
+using Selmevik.Billing.Core.Sdk.BusinessObjects;
 
 namespace Selmevik.Billing.Core.DataLayer.Repositories
 {
@@ -24,7 +25,7 @@ namespace Selmevik.Billing.Core.DataLayer.Repositories
             // terminating on or before 1 March qualify.
             DetachedCriteria subquery =
                 DetachedCriteria.For<AccountTerminationRequestData>()
-                .Add(Restrictions.Eq("Status", (int)AccountTerminationStatus.Active))
+                .Add(Restrictions.Eq("Status", (int)AccountStatusChangeRequestStatusType.Pending))
                 .Add(Restrictions.Eq("ResellerId", resellerId))
                 .Add(Restrictions.Le("TerminationDate", terminationDate.AddDays(-resellersReactivationPeriod)))
                 .Add(Restrictions.IsNull("ReactivationPeriod"))
@@ -39,7 +40,7 @@ namespace Selmevik.Billing.Core.DataLayer.Repositories
             // list of requests ReactivationPeriod not null and isActive 
             IList<AccountTerminationRequestData> requestsWithPerfectPeriod = Session.CreateCriteria(
                                 typeof(AccountTerminationRequestData))
-                                .Add(Restrictions.Eq("Status", (int)AccountTerminationStatus.Active))
+                                .Add(Restrictions.Eq("Status", (int)AccountStatusChangeRequestStatusType.Pending))
                                 .Add(Restrictions.Eq("ResellerId", resellerId))
                                 .Add(Restrictions.IsNotNull("ReactivationPeriod"))
                                 .List<AccountTerminationRequestData>();

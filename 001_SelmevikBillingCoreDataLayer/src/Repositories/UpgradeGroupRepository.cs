@@ -1,5 +1,4 @@
 using Selmevik.Billing.Core.DataLayer.Entities;
-using Selmevik.Common.ExceptionHandling;
 using NHibernate.Linq;
 using System;
 using System.Collections.Generic;
@@ -19,7 +18,7 @@ namespace Selmevik.Billing.Core.DataLayer.Repositories
             // Finds every group in which any member has this ItemId. The condition is translated
             // to SQL, and an empty list is returned when there is no match.
             return
-                this.Session.Linq<UpgradeGroupData>()
+                this.Session.Query<UpgradeGroupData>()
                 .Where(g => g.Items.Any(i => i.ItemId == itemId))
                 .ToList<UpgradeGroupData>();
         }
@@ -34,7 +33,7 @@ namespace Selmevik.Billing.Core.DataLayer.Repositories
             // name.Trim() throws when name is null. Only the argument is trimmed, so a stored name
             // with surrounding spaces does not match.
             return
-                this.Session.Linq<UpgradeGroupData>()
+                this.Session.Query<UpgradeGroupData>()
                 .Where(g => g.Name == name.Trim())
                 .ToList<UpgradeGroupData>();
         }
@@ -47,7 +46,7 @@ namespace Selmevik.Billing.Core.DataLayer.Repositories
         {
             // Loads every group in a single query with no paging, so the list grows with the
             // table.
-            return this.Session.Linq<UpgradeGroupData>().ToList<UpgradeGroupData>();
+            return this.Session.Query<UpgradeGroupData>().ToList<UpgradeGroupData>();
         }
     }
 }
