@@ -8,7 +8,7 @@ namespace Selmevik.Stubs.AccountService
 {
     public static class AccountServiceHost
     {
-        public const string DefaultAddress = "http://127.0.0.1:8731/SelmevikAccountApi";
+        public const string DefaultAddress = "http://127.0.0.1:8732/SelmevikAccountApi";
 
         /// <summary>
         /// The id of the master account of the sample data.
