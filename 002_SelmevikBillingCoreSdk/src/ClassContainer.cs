@@ -5,8 +5,8 @@ using System.Configuration;
 namespace Selmevik.Billing.Core.Sdk
 {
     using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
-    using Microsoft.Practices.Unity;
-    using Microsoft.Practices.Unity.Configuration;
+    using Unity;
+    using Unity.Configuration;
     using Selmevik.Billing.Core.Sdk.Plugins;
 
     public sealed class ClassContainer
@@ -57,7 +57,7 @@ namespace Selmevik.Billing.Core.Sdk
 
         #endregion
 
-        public Microsoft.Practices.Unity.IUnityContainer UnityContainer
+        public Unity.IUnityContainer UnityContainer
         {
             get;
             private set;

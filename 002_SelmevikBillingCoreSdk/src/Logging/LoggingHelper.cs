@@ -1,11 +1,26 @@
 using System.Collections.Generic;
 using Selmevik.Billing.Core.Sdk.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Selmevik.Billing.Core.Sdk.Logging
 {
     public class LoggingHelper
     {
+        /// <summary>
+        /// Ids of action-trail entries by the class of object they are about.
+        /// </summary>
+        public enum ActionTrailClasses
+        {
+            Invoice = 10
+        }
+
+        /// <summary>
+        /// The trail-type ids of <see cref="Selmevik.Billing.Core.Sdk.ActionTrail.TrailType"/>.
+        /// </summary>
+        public class TrailTypes : Selmevik.Billing.Core.Sdk.ActionTrail.TrailType
+        {
+        }
+
         /// <summary>
         /// Each call resolves the named Unity registration "ActivityLogger" again. Resolve fails if
         /// that name is not registered.

@@ -8,7 +8,7 @@ namespace Selmevik.Billing.Core.Sdk.Utils.Provisioning.SelmevikProvisioningModul
     using Selmevik.Billing.Core.Sdk.Utils.Email;
 
     using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     /// <summary>
     /// dummy provisioning module that only sends mail with an overview of properties it received.
