@@ -3,7 +3,9 @@
 // WIF hands the given token to the channel, where it is used only when the binding asks for an
 // issued token (a federation binding with an issuer). Mono's WCF makes no channel for such a
 // binding, and for every other binding the token is not presented, so here the channel is made
-// as the factory is configured.
+// as the factory is configured. Each channel comes from its own factory over the given factory's
+// endpoint: Mono's WCF disposes a factory's transport when one of its channels is closed or
+// aborted, which would leave a shared (cached) factory unable to make another channel.
 using System.IdentityModel.Tokens;
 using System.ServiceModel;
 
@@ -21,12 +23,12 @@ namespace Microsoft.IdentityModel.Protocols.WSTrust
 
         public static T CreateChannelActingAs<T>(ChannelFactory<T> channelFactory, SecurityToken actAs)
         {
-            return channelFactory.CreateChannel();
+            return new ChannelFactory<T>(channelFactory.Endpoint).CreateChannel();
         }
 
         public static T CreateChannelWithIssuedToken<T>(ChannelFactory<T> channelFactory, SecurityToken issuedToken)
         {
-            return channelFactory.CreateChannel();
+            return new ChannelFactory<T>(channelFactory.Endpoint).CreateChannel();
         }
     }
 }
