@@ -1,0 +1,35 @@
+using NHibernate.Cfg;
+using NHibernate.Tool.hbm2ddl;
+
+namespace Selmevik.Tests.DataLayer
+{
+    /// <summary>
+    /// The test database: the schema made from the DataLayer's embedded mappings, once per process.
+    /// </summary>
+    public static class Database
+    {
+        private static readonly object sync = new object();
+        private static bool created;
+
+        /// <summary>
+        /// Drops and creates the schema (tables, and the database objects of the mappings) with a
+        /// configuration built as SessionManager builds its own: the host's hibernate-configuration
+        /// section plus the mappings of the DataLayer assembly.
+        /// </summary>
+        public static void EnsureSchema()
+        {
+            lock (sync)
+            {
+                if (created)
+                {
+                    return;
+                }
+
+                var config = new Configuration();
+                config.AddAssembly("Selmevik.Billing.Core.DataLayer");
+                new SchemaExport(config).Create(false, true);
+                created = true;
+            }
+        }
+    }
+}
