@@ -1,5 +1,6 @@
 // Stand-in for Enterprise Library's Microsoft.Practices.EnterpriseLibrary.Logging.Logger:
 // writes a log entry to the listeners that the host's "loggingConfiguration" section gives its categories.
+using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Diagnostics;
@@ -11,12 +12,18 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
     public static class Logger
     {
         /// <summary>
+        /// Read once, so that each listener (and the file it holds open) is created once.
+        /// </summary>
+        private static readonly Lazy<LoggingSettingsData> Settings = new Lazy<LoggingSettingsData>(
+            () => ConfigurationManager.GetSection(LoggingSettings.SectionName) as LoggingSettingsData);
+
+        /// <summary>
         /// Writes the entry once to each listener of its categories (the default category when it
         /// has none). Categories without a category source are not written.
         /// </summary>
         public static void Write(LogEntry log)
         {
-            var settings = ConfigurationManager.GetSection(LoggingSettings.SectionName) as LoggingSettingsData;
+            LoggingSettingsData settings = Settings.Value;
             if (settings == null)
             {
                 throw new ConfigurationErrorsException(string.Format("The '{0}' configuration section is missing.", LoggingSettings.SectionName));
