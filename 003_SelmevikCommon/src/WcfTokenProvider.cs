@@ -17,6 +17,16 @@ namespace Selmevik.Common
     /// </summary>
     public class WcfTokenProvider
     {
+        /// <summary>
+        /// The issuer's WS-Trust 1.3 Issue operation, message in and message out.
+        /// </summary>
+        [ServiceContract]
+        public interface ISecurityTokenService
+        {
+            [OperationContract(Action = TrustNamespace + "/RST/Issue", ReplyAction = "*")]
+            Message Issue(Message request);
+        }
+
         private const string TrustNamespace = "http://docs.oasis-open.org/ws-sx/ws-trust/200512";
         private const string Trust14Namespace = "http://docs.oasis-open.org/ws-sx/ws-trust/200802";
         private const string PolicyNamespace = "http://schemas.xmlsoap.org/ws/2004/09/policy";
@@ -47,17 +57,17 @@ namespace Selmevik.Common
             }
 
             Binding issuerBinding = binding.Security.Message.IssuerBinding ?? new WS2007HttpBinding(SecurityMode.None);
-            ChannelFactory<IRequestChannel> issuerFactory = new ChannelFactory<IRequestChannel>(issuerBinding, binding.Security.Message.IssuerAddress);
+            ChannelFactory<ISecurityTokenService> issuerFactory = new ChannelFactory<ISecurityTokenService>(issuerBinding, binding.Security.Message.IssuerAddress);
             try
             {
-                IRequestChannel channel = issuerFactory.CreateChannel();
-                Message reply = channel.Request(Message.CreateMessage(issuerBinding.MessageVersion,
+                Message reply = issuerFactory.CreateChannel().Issue(Message.CreateMessage(issuerBinding.MessageVersion,
                     TrustNamespace + "/RST/Issue", request.CreateReader()));
-                XElement response = XElement.Load(reply.GetReaderAtBodyContents());
                 if (reply.IsFault)
                 {
-                    throw new SecurityTokenException("The token issuer refused the request: " + response);
+                    throw new SecurityTokenException("The token issuer refused the request: "
+                        + MessageFault.CreateFault(reply, 65536).Reason.GetMatchingTranslation().Text);
                 }
+                XElement response = (XElement)XNode.ReadFrom(reply.GetReaderAtBodyContents());
 
                 XElement issued = response.Descendants(wst + "RequestedSecurityToken").Elements().First();
                 XmlDocument document = new XmlDocument();
