@@ -365,7 +365,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
                         {
                             // Existing pending requests are invalidated after the new one is
                             // saved, so at most one pending request remains for the customer.
-                            oldRequest.Status = (int)AccountStatusChangeRequestStatusType.Invalid;
+                            oldRequest.Status = (int)AccountStatusChangeRequestStatusType.Cancelled;
                             requestRepository.Save(oldRequest);
                         }
                     }
@@ -609,9 +609,9 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
                         {
                             foreach (AccountStatusChangeRequestData oldRequest in requests)
                             {
-                                // Pending termination requests are marked Ok, not Invalid as when
+                                // Pending termination requests are marked Finished, not Cancelled as when
                                 // a newer termination request supersedes them.
-                                oldRequest.Status = (int)AccountStatusChangeRequestStatusType.Ok;
+                                oldRequest.Status = (int)AccountStatusChangeRequestStatusType.Finished;
                                 requestRepository.Save(oldRequest);
                             }
                         }

@@ -149,7 +149,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
             {
                 Invoice invoice = InvoiceHelper.GetById(subscription.InvoiceId);
 
-                if (invoice != null && (invoice.Status == InvoiceStatus.Sent || invoice.Status == InvoiceStatus.Pending))
+                if (invoice != null && (invoice.Status == InvoiceStatus.Sent || invoice.Status == InvoiceStatus.Open))
                 {
                     // Loads the same invoice a second time rather than reusing the instance
                     // checked above.

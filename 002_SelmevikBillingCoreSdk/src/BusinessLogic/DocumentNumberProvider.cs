@@ -11,22 +11,22 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
     {
 		public int GetNextInvoiceNumber(Guid resellerId)
 		{
-			return GetNextNumber(resellerId, SequenceCounterData.CounterType.Invoice);
+			return GetNextNumber(resellerId, (int)BusinessObjects.SequenceCounterType.Invoice);
 		}
 
 		public int GetNextOrderNumber(Guid resellerId)
 		{
-			return GetNextNumber(resellerId, SequenceCounterData.CounterType.OrderOrQuote);
+			return GetNextNumber(resellerId, (int)BusinessObjects.SequenceCounterType.Order);
 		}
 
 		public int GetNextSubscriptionNumber(Guid resellerId)
 		{
-			return GetNextNumber(resellerId, SequenceCounterData.CounterType.Subscription);
+			return GetNextNumber(resellerId, (int)BusinessObjects.SequenceCounterType.Subscription);
 		}
 
 		public int GetNextCreditInvoiceNumber(Guid resellerId)
 		{
-			return GetNextNumber(resellerId, SequenceCounterData.CounterType.CreditNoteInvoice);
+			return GetNextNumber(resellerId, (int)BusinessObjects.SequenceCounterType.CreditedInvoice);
 		}
 
         private static int GetNextNumber(Guid resellerId, int counterType)

@@ -9,7 +9,6 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
     using Sdk.Configuration;
     using Sdk.ServiceProxies;
     using Sdk.Authorization;
-    using User = Sdk.BusinessObjects.User;
     using SimpleDnsPlus;
     using BO = Sdk.BusinessObjects;
     using DO = DataLayer.Entities;

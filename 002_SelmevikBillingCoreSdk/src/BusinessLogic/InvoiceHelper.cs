@@ -5,6 +5,7 @@ using System.Linq;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using NHibernate;
 using NHibernate.Criterion;
+using Order = NHibernate.Criterion.Order;
 using Selmevik.Billing.Core.DataLayer;
 using Selmevik.Billing.Core.DataLayer.Entities;
 using Selmevik.Billing.Core.DataLayer.Repositories;
@@ -823,7 +824,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
         {
             // Cancelled or other states do not count as an existing postpaid invoice for the
             // period.
-            int[] allowedStates = { (int)InvoiceStatus.New, (int)InvoiceStatus.Sent, (int)InvoiceStatus.Paid };
+            int[] allowedStates = { (int)InvoiceStatus.New, (int)InvoiceStatus.Sent, (int)InvoiceStatus.Closed };
             using (InvoiceRepository invoiceRepository = new InvoiceRepository())
             {
                 return invoiceRepository.ListCustomersWithPostpaidInvoice(startTime, endTime, allowedStates);

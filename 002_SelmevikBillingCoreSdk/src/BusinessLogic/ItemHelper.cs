@@ -8,7 +8,6 @@ using Selmevik.Billing.Core.DataLayer.Entities;
 using Selmevik.Billing.Core.DataLayer.Repositories;
 using Selmevik.Billing.Core.Sdk.Authorization;
 using Selmevik.Billing.Core.Sdk.BusinessObjects;
-using Selmevik.Billing.Core.Sdk.BusinessService;
 using NHibernate;
 using NHibernate.Linq;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
@@ -831,7 +830,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic {
                 session.EnableFilter("ItemFilter").SetParameter("LanguageId", (account == null ? Guid.Empty : account.DefaultLanguageId));
                 // Deleted items and items with a property "CampaignItem" whose value is exactly
                 // "true" are excluded.
-                var items = session.Linq<ItemData>()
+                var items = session.Query<ItemData>()
                     .Where(i => i.ProvisioningService == provisioningService
                         && !i.Deleted
                         && !i.Properties.Any(p => p.Name == "CampaignItem" && p.Value == "true"))

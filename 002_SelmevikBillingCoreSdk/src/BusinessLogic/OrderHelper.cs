@@ -9,6 +9,7 @@ using Selmevik.Billing.Core.Sdk.Logging;
 using Selmevik.Billing.Core.Sdk.Exceptions;
 using Selmevik.Billing.Core.Sdk.ServiceProxies;
 using Selmevik.Billing.Core.DataLayer.Entities;
+using Order = Selmevik.Billing.Core.Sdk.BusinessObjects.Order;
 
 namespace Selmevik.Billing.Core.Sdk.BusinessLogic
 {

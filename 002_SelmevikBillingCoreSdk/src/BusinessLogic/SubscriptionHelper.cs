@@ -10,6 +10,7 @@ using Selmevik.Billing.Core.Sdk.ServiceProxies;
 using Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
 using NHibernate;
 using NHibernate.Criterion;
+using Order = NHibernate.Criterion.Order;
 using Selmevik.Common;
 using Selmevik.Billing.Core.Sdk.Templating;
 using Selmevik.Billing.Core.Sdk.Plugins;
@@ -365,7 +366,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
                     // Execute the query.
                     List<SubscriptionData> subscriptionsData = (List<SubscriptionData>)criteria.List<SubscriptionData>();
                     List<Subscription> subscriptionsResult = new List<Subscription>();
-                    IProvisioningPlugin provisioningPlugin = PluginFactory.GetPluginByName<IProvisioningPlugin>(SelmevikBilling.Instance.ProvisioningPluginName);
+                    IProvisioningPlugin provisioningPlugin = PluginFactory.GetPluginByName<IProvisioningPlugin>(SelmevikBilling.Instance.ProvisioningPluginName, null);
 
                     LoggingHelper.LogActionTrail(
                                 1,
@@ -589,7 +590,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
                                 });
 
                     List<Subscription> subscriptionsResult = new List<Subscription>();
-                    IProvisioningPlugin provisioningPlugin = PluginFactory.GetPluginByName<IProvisioningPlugin>(SelmevikBilling.Instance.ProvisioningPluginName);
+                    IProvisioningPlugin provisioningPlugin = PluginFactory.GetPluginByName<IProvisioningPlugin>(SelmevikBilling.Instance.ProvisioningPluginName, null);
 
                     Dictionary<Subscription, string> subscriptionDictionary = new Dictionary<Subscription, string>();
                     using (AccountApiProxy proxy = new AccountApiProxy())
@@ -941,8 +942,8 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
                 RenewalPeriod = subscription.RenewalPeriod,
                 RenewalPeriodUnit = subscription.RenewalPeriodUnit,
                 StartDate = subscription.NextRenewalDate,
-                State = SubscriptionState.Extend.ToString(),
-                ProvisioningStatus = ProvisioningStatus.PREPARED.ToString(),
+                State = "Extend",
+                ProvisioningStatus = Subscription.ProvisioningStatusPrepared,
                 Type = subscription.Type,
                 Recurring = subscription.Recurring,
                 CustomAttributes = subscription.CustomAttributes,
@@ -1006,7 +1007,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
             newSubscription.FirstName = currentSubscription.FirstName;
             newSubscription.FriendlyId = currentSubscription.FriendlyId;
             newSubscription.LastName = currentSubscription.LastName;
-            newSubscription.ProvisioningStatus = ProvisioningStatus.NONE.ToString();
+            newSubscription.ProvisioningStatus = Subscription.ProvisioningStatusNone;
             newSubscription.Recurring = newItem.Recurring;
             newSubscription.RenewalPeriodUnit = newItem.RenewalPeriodUnit;
             newSubscription.Type = newItem.Category;

@@ -1,9 +1,7 @@
 using Selmevik.Billing.Core.DataLayer;
 using Selmevik.Billing.Core.DataLayer.Entities;
 using Selmevik.Billing.Core.DataLayer.Repositories;
-using Selmevik.Billing.Core.Sdk.Extensions;
 using Selmevik.Billing.Core.Sdk.Logging;
-using Selmevik.Billing.Core.Sdk.Mapping;
 using Selmevik.Billing.Core.Sdk.BusinessObjects;
 using Selmevik.Billing.Core.Sdk.ServiceProxies;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Selmevik.Billing.Core.DataLayer.Repositories;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Security.Cryptography;
 using System.Diagnostics.CodeAnalysis;
 using Selmevik.Billing.Core.Sdk.Plugins;

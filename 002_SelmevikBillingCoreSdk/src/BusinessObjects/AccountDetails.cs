@@ -7,7 +7,6 @@ namespace Selmevik.Billing.Core.Sdk.BusinessObjects
     using System;
     using System.ServiceModel;
     using System.Runtime.Serialization;
-    using Selmevik.Billing.Core.Sdk.Usage;
 
     /// <summary>
     /// Business-layer view of AccountDetailsData for service contracts. ShowTax, TaxExcemption,

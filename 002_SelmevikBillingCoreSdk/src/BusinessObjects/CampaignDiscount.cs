@@ -5,7 +5,6 @@ namespace Selmevik.Billing.Core.Sdk.BusinessObjects
     using System;
     using System.Runtime.Serialization;
 
-    using Selmevik.Common.Constants;
     using DataLayer = Selmevik.Billing.Core.DataLayer.Entities;
 
     /// <summary>

@@ -5,9 +5,6 @@ using System.Security.Principal;
 
 using Selmevik.Billing.Core.DataLayer;
 using Selmevik.Billing.Core.DataLayer.Entities;
-using Selmevik.Billing.Core.DataLayer.NHibernate;
-using Selmevik.Billing.Core.DataLayer.BusinessLogic;
-using Selmevik.Common.Precision;
 
 namespace Selmevik.Billing.Core.Sdk.BusinessObjects
 {

@@ -263,9 +263,9 @@ namespace Selmevik.Billing.Core.Sdk.BusinessObjects
                 Quantity = value.Quantity;
                 SubscriptionPrices = new List<SubscriptionPrice>();
                 ProvisioningStatus = value.ProvisioningStatus;
-                // Payment is "OK" only when an invoice exists and its status is Paid. A missing or
+                // Payment is "OK" only when an invoice exists and its status is Closed (paid). A missing or
                 // unpaid invoice gives "FALSE".
-                Payment = value.Invoice == null ? "FALSE" : value.Invoice.Status == InvoiceStatusType.Paid ? "OK" : "FALSE";
+                Payment = value.Invoice == null ? "FALSE" : value.Invoice.Status == (int)InvoiceStatus.Closed ? "OK" : "FALSE";
                 ProvisioningStatusMessage = value.ProvisioningStatusMessage;
                 OldSubscription = value.OldSubscription;
                 ProvisioningAttempts = value.ProvisioningAttempts;

@@ -13,6 +13,7 @@ namespace Selmevik.Billing.Core.Sdk.Scheduler
     using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 
     using NHibernate.Criterion;
+    using Order = NHibernate.Criterion.Order;
 
     /// <summary>
     /// Finds due recurring tasks, runs them through plugins, and moves next run times past weekends

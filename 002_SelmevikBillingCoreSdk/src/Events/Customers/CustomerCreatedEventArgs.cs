@@ -1,0 +1,10 @@
+namespace Selmevik.Billing.Core.Sdk.Events.Customers
+{
+    /// <summary>
+    /// Event data of ISelmevikBillingApi.CustomerCreated. Nothing in these libraries reads or
+    /// raises it, so it adds nothing to EventArgsBase.
+    /// </summary>
+    public class CustomerCreatedEventArgs : EventArgsBase
+    {
+    }
+}
