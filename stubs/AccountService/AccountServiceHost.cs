@@ -40,7 +40,8 @@ namespace Selmevik.Stubs.AccountService
 
         /// <summary>
         /// The one service of this process at the address, with the sample data, started on the
-        /// first call. Callers add their own data to it.
+        /// first call. Callers add their own data to it. The process's configuration names the
+        /// client endpoint of the service.
         /// </summary>
         public static SelmevikAccountService Shared(string address)
         {
@@ -50,6 +51,10 @@ namespace Selmevik.Stubs.AccountService
                 {
                     SelmevikAccountService service = WithSampleData(new SelmevikAccountService());
                     Start(service, address);
+                    // Mono's WCF fills its cache of contract configuration names without a lock
+                    // when a client channel factory first reads its endpoint from the configuration;
+                    // the first read is made here, before any caller is handed the service.
+                    new ChannelFactory<ISelmevikAccountApi>("*").Abort();
                     shared = service;
                 }
                 return shared;

@@ -28,7 +28,7 @@ namespace Selmevik.Tests.Common
         /// <summary>
         /// Runs the action on a new thread inside an execution context of its own, disposed after.
         /// </summary>
-        private static void InContext(Action action)
+        internal static void InContext(Action action)
         {
             ExceptionDispatchInfo failure = null;
             var thread = new Thread(() =>
