@@ -245,7 +245,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
                     // follows throws.
                     paymentProfileData = session.Get<PaymentProfileData>(paymentTransaction.PaymentProfile.Id);
 
-                    AccountDetails account = session.Get<AccountDetails>(paymentProfileData.AccountId);
+                    AccountDetailsData account = session.Get<AccountDetailsData>(paymentProfileData.AccountId);
                     // A transaction tied to a profile must use the account's default currency. A
                     // blank or whitespace code is filled in with that default, and any other code
                     // is rejected.
