@@ -1,6 +1,9 @@
 using Selmevik.Billing.Core.DataLayer.Entities;
 using System;
 using Selmevik.Billing.Core.DataLayer.Repositories;
+using Selmevik.Billing.Core.DataLayer;
+using Selmevik.Common;
+using NHibernate;
 
 namespace Selmevik.Billing.Core.Sdk.BusinessLogic
 {
@@ -33,6 +36,13 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
         {
             // Zero is returned when the reseller has no counter of this type.
             int result = 0;
+            // The increment reaches the database only when a transaction commits it; a
+            // transaction of an outer caller is left for that caller to commit.
+            bool disposeExecutionContext = ExecutionContextHelper.PrepareContext();
+            try
+            {
+                bool weStartedTransaction;
+                ITransaction transaction = ExecutionContext.Current.Extension<DbManager>().GetTransaction(true, out weStartedTransaction);
 			using (var repository = new SequenceCounterRepository())
 			{
 				var counter = repository.GetByResellerAndType(resellerId, counterType);
@@ -45,6 +55,18 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
 					repository.Save(counter);
 				}
 			}
+                if (weStartedTransaction)
+                {
+                    transaction.Commit();
+                }
+            }
+            finally
+            {
+                if (disposeExecutionContext)
+                {
+                    ExecutionContext.Current.Dispose();
+                }
+            }
             return result;
         }
     
