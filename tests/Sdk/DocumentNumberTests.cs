@@ -29,7 +29,7 @@ namespace Selmevik.Tests.Sdk
         [Fact]
         public void EachCallGivesTheNextNumberOfItsCounterAndStoresTheIncrement()
         {
-            TestSupport.Start();
+            Selmevik.Tests.DataLayer.Database.EnsureSchema();
             Guid reseller = Guid.NewGuid();
             var invoice = Counter(reseller, SequenceCounterType.Invoice, 100);
             var order = Counter(reseller, SequenceCounterType.Order, 200);
