@@ -259,11 +259,11 @@ namespace Selmevik.Billing.Core.Sdk.Authorization
                         return workflow == null ? Guid.Empty : workflow.Account;
 
                     case "Selmevik/Billing/PluginConfiguration":
-                        PluginConfiguration pluginConfiguration = session.Get<PluginConfiguration>(authorizationObject.Id);
-                        return pluginConfiguration == null ? Guid.Empty : pluginConfiguration.ResellerId;
+                        PluginConfigurationData pluginConfiguration = session.Get<PluginConfigurationData>(authorizationObject.Id);
+                        return pluginConfiguration == null ? Guid.Empty : pluginConfiguration.Reseller;
 
                     case "Selmevik/Billing/PaymentProfile":
-                        PaymentProfile paymentProfile = session.Get<PaymentProfile>(authorizationObject.Id);
+                        PaymentProfileData paymentProfile = session.Get<PaymentProfileData>(authorizationObject.Id);
                         return paymentProfile == null ? Guid.Empty : paymentProfile.AccountId;
 
                     default:
