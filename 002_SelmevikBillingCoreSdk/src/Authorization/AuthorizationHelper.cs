@@ -384,11 +384,11 @@ namespace Selmevik.Billing.Core.Sdk.Authorization
                 // enough to continue. The user is not compared here.
                 if (!roleMatch)
                 {
-                            roles = session.CreateQuery("FROM AuthorizationSchemaLoginData ad WHERE ad.Account = :accountId AND ad.Operation = :operation").
+                            IList<AuthorizationSchemaLoginData> logins = session.CreateQuery("FROM AuthorizationSchemaLoginData ad WHERE ad.Account = :accountId AND ad.Operation = :operation").
                                             SetParameter<Guid>("accountId", account.Id)
                                             .SetParameter<String>("operation", operationPath)
-                                             .List<AuthorizationSchemaRoleData>();
-                            if (roles.Count > 0)
+                                             .List<AuthorizationSchemaLoginData>();
+                            if (logins.Count > 0)
                             {
                                 loginMatch = true;
                             }
