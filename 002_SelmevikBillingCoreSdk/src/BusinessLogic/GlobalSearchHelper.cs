@@ -51,12 +51,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
                 IEnumerable<BO.GlobalSearchResultItem> resultList = GroupRawResults(rawResults);
                 totalResultsCount = resultList.Count();
 
-                // Paging is applied only when there are at least itemsPerPage customers; with 3
-                // hits and 10 per page, all 3 come back whatever startRecord is.
-                if (totalResultsCount >= itemsPerPage)
-                {
-                    resultList = resultList.Skip(startRecord).Take(itemsPerPage);
-                }
+                resultList = resultList.Skip(startRecord).Take(itemsPerPage);
 
                 result = resultList.ToArray();
             }
