@@ -30,8 +30,6 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
             Guid vatCountryId = invoice.Invoice.CustomerId != Guid.Empty ? invoice.Invoice.CustomerId : invoice.Invoice.AccountId;
             AccountsHelper.GetCountry(vatCountryId, out country, out region);
 
-            List<decimal> cumulativeTaxes = new List<decimal>();
-
             //calculate line totals and first tax part
             foreach (CreditedInvoiceLine line in invoice.InvoiceLines)
             {
@@ -39,6 +37,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
                 decimal lineTax2Total = 0;
                 decimal creditedTax1 = 0;
                 decimal creditedTax2 = 0;
+                List<decimal> cumulativeTaxes = new List<decimal>();
 
                 // Net amount after discount, earlier credit and already credited amount; e.g. 2 *
                 // (50 - 5) - 10 - 0 = 80.
@@ -89,30 +88,27 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
                         invoice.Tax2Name = tax.Name;
                         invoice.Tax2Total = tax.Percent;
 
-                        // The cumulative list spans all lines, so taxes added for an earlier line
-                        // are applied again to every later line.
                         cumulativeTaxes.Add(tax.Percent);
                     }
-
-                    foreach (decimal cumulativeTax in cumulativeTaxes)
-                    {
-                        // Cumulative tax is charged on amount plus taxes so far; e.g. (80 + 10 +
-                        // 0) * 5 / 100 = 4.50.
-                        lineTax2Total += Math.Round((lineAmount + lineTax1Total + lineTax2Total) * cumulativeTax / 100, 2, MidpointRounding.AwayFromZero);
-
-                        creditedTax2 += Math.Round((line.Credit + lineTax1Total + lineTax2Total) * cumulativeTax / 100, 2, MidpointRounding.AwayFromZero);
-                    }
-
-                    // These running line sums are added to the invoice totals once per tax entry,
-                    // not once per line.
-                    tax1Total += lineTax1Total;
-                    tax2Total += lineTax2Total;
-
-                    subtotal += lineAmount;
-
-                    tax1CreditedSum += creditedTax1;
-                    tax2CreditedSum += creditedTax2;
                 }
+
+                foreach (decimal cumulativeTax in cumulativeTaxes)
+                {
+                    // Cumulative tax is charged on amount plus taxes so far; e.g. (80 + 10 +
+                    // 0) * 5 / 100 = 4.50.
+                    lineTax2Total += Math.Round((lineAmount + lineTax1Total + lineTax2Total) * cumulativeTax / 100, 2, MidpointRounding.AwayFromZero);
+
+                    creditedTax2 += Math.Round((line.Credit + lineTax1Total + lineTax2Total) * cumulativeTax / 100, 2, MidpointRounding.AwayFromZero);
+                }
+
+                // The line sums are added to the invoice totals once per line.
+                tax1Total += lineTax1Total;
+                tax2Total += lineTax2Total;
+
+                subtotal += lineAmount;
+
+                tax1CreditedSum += creditedTax1;
+                tax2CreditedSum += creditedTax2;
 
             }
 
