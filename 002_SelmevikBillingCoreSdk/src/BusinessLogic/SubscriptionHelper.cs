@@ -946,7 +946,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
                 ProvisioningStatus = Subscription.ProvisioningStatusPrepared,
                 Type = subscription.Type,
                 Recurring = subscription.Recurring,
-                CustomAttributes = subscription.CustomAttributes,
+                CustomAttributes = new Dictionary<string, string>(subscription.CustomAttributes),
                 Deleted = subscription.Deleted
             };
 
@@ -1014,13 +1014,11 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
             newSubscription.Quantity = 1;
             newSubscription.StartDate = DateTime.Today;
             // A recurring current item keeps the old renewal date, so the upgrade does not shift
-            // the billing cycle. Otherwise the date is counted from today; any unit other than
-            // "Month" is treated as years. Example: 6 with "Month" on 15 Jan gives 15 Jul.
+            // the billing cycle. Otherwise the date is counted from today in the new item's unit.
+            // Example: 6 with "Month" on 15 Jan gives 15 Jul.
             newSubscription.NextRenewalDate = currentItem.Recurring
                 ? currentSubscription.NextRenewalDate
-                : (newItem.RenewalPeriodUnit == "Month"
-                    ? DateTime.Today.AddMonths(newItem.RenewalPeriod)
-                    : DateTime.Today.AddYears(newItem.RenewalPeriod));
+                : CalculateNextRenewalDate(DateTime.Today, newItem.RenewalPeriod, newItem.RenewalPeriodUnit);
             newSubscription.ExpirationDate = newSubscription.NextRenewalDate;
             newSubscription.RenewalPeriod = newItem.RenewalPeriod;
 
