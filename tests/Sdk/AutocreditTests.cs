@@ -1,0 +1,52 @@
+using System;
+using System.Linq;
+using Selmevik.Billing.Core.DataLayer.Entities;
+using Selmevik.Billing.Core.Sdk.BusinessLogic;
+using Selmevik.Billing.Core.Sdk.BusinessObjects;
+using Xunit;
+
+namespace Selmevik.Tests.Sdk
+{
+    /// <summary>
+    /// S10: autocredit requests for the open invoice of a subscription and, on termination, of the
+    /// subscription that renewed it.
+    /// </summary>
+    public class AutocreditTests
+    {
+        [Fact]
+        public void PendingRequestIsRaisedOncePerOpenInvoice()
+        {
+            TestSupport.Start();
+            string friendlyId = "AC-" + Guid.NewGuid().ToString("N");
+            Guid customerId = Guid.NewGuid();
+            var item = new ItemData("Disk", "Hosting") { ArticleNumber = friendlyId, AutoCredit = true };
+            var own = new InvoiceData { ReferenceNumber = friendlyId + "-1", CustomerId = customerId, Status = (int)InvoiceStatus.Sent };
+            var renewed = new InvoiceData { ReferenceNumber = friendlyId + "-2", CustomerId = customerId, Status = (int)InvoiceStatus.Open };
+            var current = new SubscriptionData("Disk", "OK", "Hosting") { FriendlyId = friendlyId, CustomerId = customerId, Item = item, Invoice = own, ProvisioningStatus = "PROVISIONED" };
+            TestSupport.Save(item, own, renewed, current);
+            TestSupport.Save(new SubscriptionData("Disk", "Renewal", "Hosting") { FriendlyId = friendlyId, CustomerId = customerId, Item = item, Invoice = renewed, OldSubscription = current.Id });
+
+            TestSupport.InSdkContext(() =>
+            {
+                Subscription subscription = SubscriptionHelper.GetSubscriptionById(current.Id);
+
+                // Provisioned, and the item allows no autocredit then: nothing is credited.
+                Assert.False(AutocreditHelper.CheckAutocreditConditions(subscription));
+                Assert.Empty(AutocreditHelper.ListInvoicesForAutocredit(subscription, true));
+
+                subscription.Item.AllowAutocreditIfProvisioned = true;
+                Assert.Equal(own.Id, AutocreditHelper.ListInvoicesForAutocredit(subscription, false).Single().Id);
+                AutocreditHelper.CreateAutocreditRequest(subscription, true);
+                AutocreditHelper.CreateAutocreditRequest(subscription, true);
+
+                foreach (Guid invoiceId in new[] { own.Id, renewed.Id })
+                {
+                    AutocreditRequest request = AutocreditHelper.GetAutocreditRequestByInvoice(invoiceId);
+                    Assert.Equal(new object[] { AutocreditRequest.StatusPending, customerId }, new object[] { request.Status, request.Customer });
+                }
+
+                Assert.Equal(2, AutocreditHelper.ListRequestsByStatus(AutocreditRequest.StatusPending).Count(r => r.Customer == customerId));
+            });
+        }
+    }
+}
