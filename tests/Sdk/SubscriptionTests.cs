@@ -51,6 +51,7 @@ namespace Selmevik.Tests.Sdk
     /// </summary>
     public class SubscriptionTests
     {
+        private static bool provisioningPluginSaved;
         private readonly string unique = Guid.NewGuid().ToString("N");
         private readonly Stored.Account customer;
         private readonly CurrencyData currency;
@@ -65,7 +66,13 @@ namespace Selmevik.Tests.Sdk
             monthly.Prices = new List<ItemPriceData> { new ItemPriceData { Item = monthly, Currency = currency, Value = 10m } };
             daily = new ItemData("Trial", "Hosting-" + unique) { ArticleNumber = "D-" + unique, RenewalPeriod = 10, RenewalPeriodUnit = "Day" };
             previous = NewSubscription("Renewal", DateTime.Today.AddDays(-30));
-            TestSupport.Save(currency, monthly, daily, previous, new PluginData("Provisioning", typeof(TestProvisioningPlugin).AssemblyQualifiedName, true));
+            TestSupport.Save(currency, monthly, daily, previous);
+            if (!provisioningPluginSaved)
+            {
+                // Plug-in names are unique in the table: the row is saved once for all the tests.
+                TestSupport.Save(new PluginData("Provisioning", typeof(TestProvisioningPlugin).AssemblyQualifiedName, true));
+                provisioningPluginSaved = true;
+            }
             current = NewSubscription("OK", DateTime.Today.AddDays(20));
             current.OldSubscription = previous.Id;
             current.CustomAttributes.Add(new SubscriptionCustomAttributeData("DomainName", unique + ".example", current));
