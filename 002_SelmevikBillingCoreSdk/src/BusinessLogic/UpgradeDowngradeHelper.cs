@@ -7,6 +7,9 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
     using Selmevik.Billing.Core.Sdk.Plugins;
     using Selmevik.Billing.Core.DataLayer.Entities;
     using Selmevik.Billing.Core.DataLayer.Repositories;
+    using Selmevik.Billing.Core.DataLayer;
+    using Selmevik.Common;
+    using NHibernate;
 
     /// <summary>
     /// Helper class for upgrades and downgrades of subscriptions.
@@ -149,6 +152,8 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
         {
             this.ValidateUpdateGroup(upgradeGroup);
 
+            InTransaction(() =>
+            {
             using (UpgradeGroupRepository upgradeGroupRepository = new UpgradeGroupRepository())
             {
                 // Names must be unique across all groups; any existing group with the same name
@@ -166,6 +171,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
                 // saved.
                 upgradeGroup = ConvertUpgradeGroupToBusinessObject(upgradeGroupData);
             }
+            });
 
             return upgradeGroup;
         }
@@ -181,6 +187,8 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
         {
             this.ValidateUpdateGroup(upgradeGroup);
 
+            InTransaction(() =>
+            {
             using (UpgradeGroupRepository upgradeGroupRepository = new UpgradeGroupRepository())
             {
                 // The group's own record is excluded, so it may keep its current name.
@@ -197,6 +205,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
 
                 upgradeGroupRepository.Save(upgradeGroupData);
             }
+            });
         }
 
         /// <summary>
@@ -205,12 +214,15 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
         /// <param name="upgradeGroup">Instance to delete</param>
         public void DeleteUpgradeGroup(UpgradeGroup upgradeGroup)
         {
+            InTransaction(() =>
+            {
             using (UpgradeGroupRepository upgradeGroupRepository = new UpgradeGroupRepository())
             {
                 UpgradeGroupData upgradeGroupData = upgradeGroupRepository.GetById(upgradeGroup.Id);
 
                 upgradeGroupRepository.Delete(upgradeGroupData);
             }
+            });
         }
 
         /// <summary>
@@ -269,6 +281,33 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
         #endregion
 
         #region Private members
+
+        /// <summary>
+        /// Runs the change in the transaction of the execution context's DbManager, which it
+        /// commits when this call began it: changes reach the database only on a commit. A
+        /// transaction of an outer caller is left for that caller to commit.
+        /// </summary>
+        private static void InTransaction(Action change)
+        {
+            bool disposeExecutionContext = ExecutionContextHelper.PrepareContext();
+            try
+            {
+                bool weStartedTransaction;
+                ITransaction transaction = ExecutionContext.Current.Extension<DbManager>().GetTransaction(true, out weStartedTransaction);
+                change();
+                if (weStartedTransaction)
+                {
+                    transaction.Commit();
+                }
+            }
+            finally
+            {
+                if (disposeExecutionContext)
+                {
+                    ExecutionContext.Current.Dispose();
+                }
+            }
+        }
 
         /// <summary>
         /// Validates potentially updated instance of <c>UpgradeGroup</c>.
@@ -563,12 +602,12 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
         {
             var userItem = upgradeGroup.Items.Where(i => i.ItemId == itemId).FirstOrDefault();
 
-            // A member is offered only if it is DowngradeableFrom; the user item's Upgradeable or
-            // Downgradeable flag gates the whole list. Upgrades are members with a higher
-            // UpgradeLevel, downgrades with a lower one, sorted by level then name. If itemId is
-            // not in the group, userItem is null and the filter throws once a member is
-            // DowngradeableFrom.
-            var rowResults = upgradeGroup.Items.Where(item => item.DowngradeableFrom && (isUpgrade ? (userItem.Upgradeable && item.UpgradeLevel > userItem.UpgradeLevel) : (userItem.Downgradeable && item.UpgradeLevel < userItem.UpgradeLevel))).OrderBy(item => item.UpgradeLevel).ThenBy(item => item.ItemName);
+            // A member is offered as an upgrade only if it is UpgradeableFrom, as a downgrade only
+            // if it is DowngradeableFrom; the user item's Upgradeable or Downgradeable flag gates
+            // the whole list. Upgrades are members with a higher UpgradeLevel, downgrades with a
+            // lower one, sorted by level then name. If itemId is not in the group, userItem is null
+            // and the filter throws once a member passes its flag.
+            var rowResults = upgradeGroup.Items.Where(item => (isUpgrade ? item.UpgradeableFrom : item.DowngradeableFrom) && (isUpgrade ? (userItem.Upgradeable && item.UpgradeLevel > userItem.UpgradeLevel) : (userItem.Downgradeable && item.UpgradeLevel < userItem.UpgradeLevel))).OrderBy(item => item.UpgradeLevel).ThenBy(item => item.ItemName);
             IList<UpgradeGroupMember> upgradeGroupMembers = rowResults.ToList();
 
             return upgradeGroupMembers;
