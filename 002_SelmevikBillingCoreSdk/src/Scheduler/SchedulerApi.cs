@@ -332,14 +332,14 @@ namespace Selmevik.Billing.Core.Sdk.Scheduler
         }
 
         /// <summary>
-        /// Estimates weekend days as two per seven days, then checks the leftover days one by one.
-        /// For 10 days: 10*2/7 = 2, plus the check of the 3 leftover days starting at startDate.
+        /// Counts two weekend days per whole week, then checks the leftover days one by one.
+        /// For 10 days: 10/7*2 = 2, plus the check of the 3 leftover days starting at startDate.
         /// </summary>
         public static int GetTotalWeekendDays(DateTime startDate, DateTime endDate)
         {
             int days = (int)Math.Abs((endDate - startDate).TotalDays);
             int remainder = days % 7;
-            int weekends = days * 2 / 7;
+            int weekends = days / 7 * 2;
 
             for (int i = 0; i < remainder; i++)
             {
