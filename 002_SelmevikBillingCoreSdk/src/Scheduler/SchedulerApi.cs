@@ -297,13 +297,13 @@ namespace Selmevik.Billing.Core.Sdk.Scheduler
             var holidays = GetHolidays(startDate, endDate);
             foreach (var holiday in holidays)
             {
-                if (holiday.StartDate > startDate && holiday.EndDate < endDate)
+                if (holiday.StartDate >= startDate && holiday.EndDate < endDate)
                 {
                     holidayDays += (int)(holiday.EndDate - holiday.StartDate).TotalDays;
                 }
                 else if (holiday.StartDate < startDate && holiday.EndDate > startDate)
                 {
-                    holidayDays += (int)(holiday.EndDate - startDate).TotalDays;
+                    holidayDays += (int)((holiday.EndDate < endDate ? holiday.EndDate : endDate) - startDate).TotalDays;
                 }
                 else
                 {
