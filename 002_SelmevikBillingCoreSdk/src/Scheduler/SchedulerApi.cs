@@ -228,7 +228,7 @@ namespace Selmevik.Billing.Core.Sdk.Scheduler
                 {
                     // Steps whole days so the time of day is kept; the result is the first day
                     // after the holiday's EndDate, which is then checked again.
-                    while (nextRunTime <= holiday.EndDate)
+                    while (nextRunTime.Date <= holiday.EndDate)
                     {
                         nextRunTime = nextRunTime.AddDays(1.0);
                     }
