@@ -63,6 +63,8 @@ namespace Selmevik.Billing.Core.Sdk.Scheduler
                             session.SaveOrUpdate(task);
                         }
                     }
+
+                    session.Flush();
                 }
             }
             catch (Exception ex)
