@@ -86,9 +86,9 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
             decimal subtotal = 0;
             decimal taxTotal1 = 0;
             decimal taxTotal2 = 0;
-            List<decimal> taxRateTotal2 = new List<decimal>();
             foreach (OrderLine orderLine in order.OrderLines)
             {
+                List<decimal> taxRateTotal2 = new List<decimal>();
                 // A zero prorate coefficient means no proration, so it is treated as 1 and the
                 // line keeps its full price.
                 orderLine.ProrateCoeficient = orderLine.ProrateCoeficient == 0 ? 1 : orderLine.ProrateCoeficient;
@@ -118,25 +118,22 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
                     {
                         order.Tax2Name = orderLineTax.Name;
                         order.Tax2Rate = orderLineTax.Percent;
-                        // Cumulative rates gather across the whole order and are not reset per
-                        // line, so later lines also apply the rates added by earlier lines.
+                        // Cumulative rates are gathered per line and applied after its plain tax.
                         taxRateTotal2.Add(orderLineTax.Percent);
                     }
-
-                    foreach (decimal z in taxRateTotal2)
-                    {
-                        // Each cumulative pass taxes the net price plus tax1 and the tax2 built so
-                        // far. This runs inside the per-tax loop, so the order of the taxes
-                        // changes the result.
-                        tax2 += Math.Round((orderLine.Price - orderLine.Discount + tax1 + tax2) * z / 100, 2, MidpointRounding.AwayFromZero);
-                    }
-
-                    // Line taxes are per unit and are multiplied by quantity for the order totals.
-                    // They are added once per tax entry, so a line with no taxes adds nothing.
-                    taxTotal1 += orderLine.Quantity * tax1;
-
-                    taxTotal2 += orderLine.Quantity * tax2;
                 }
+
+                foreach (decimal z in taxRateTotal2)
+                {
+                    // Each cumulative pass taxes the net price plus tax1 and the tax2 built so
+                    // far, so the order of the cumulative taxes changes the result.
+                    tax2 += Math.Round((orderLine.Price - orderLine.Discount + tax1 + tax2) * z / 100, 2, MidpointRounding.AwayFromZero);
+                }
+
+                // Line taxes are per unit and are multiplied by quantity for the order totals.
+                taxTotal1 += orderLine.Quantity * tax1;
+
+                taxTotal2 += orderLine.Quantity * tax2;
 
                 order.DiscountTotal += orderLine.Discount * orderLine.Quantity;
 
