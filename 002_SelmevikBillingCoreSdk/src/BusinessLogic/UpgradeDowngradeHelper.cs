@@ -154,23 +154,23 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
 
             InTransaction(() =>
             {
-            using (UpgradeGroupRepository upgradeGroupRepository = new UpgradeGroupRepository())
-            {
-                // Names must be unique across all groups; any existing group with the same name
-                // blocks creation.
-                if (upgradeGroupRepository.GetByName(upgradeGroup.Name).Count > 0)
+                using (UpgradeGroupRepository upgradeGroupRepository = new UpgradeGroupRepository())
                 {
-                    throw new Exception(string.Format("Upgrade group with name {0} already exists", upgradeGroup.Name));
+                    // Names must be unique across all groups; any existing group with the same name
+                    // blocks creation.
+                    if (upgradeGroupRepository.GetByName(upgradeGroup.Name).Count > 0)
+                    {
+                        throw new Exception(string.Format("Upgrade group with name {0} already exists", upgradeGroup.Name));
+                    }
+
+                    UpgradeGroupData upgradeGroupData = ConvertUpgradeGroupToDataObject(upgradeGroup);
+
+                    upgradeGroupRepository.Save(upgradeGroupData);
+
+                    // Re-read from the saved data object so the returned group carries the values as
+                    // saved.
+                    upgradeGroup = ConvertUpgradeGroupToBusinessObject(upgradeGroupData);
                 }
-
-                UpgradeGroupData upgradeGroupData = ConvertUpgradeGroupToDataObject(upgradeGroup);
-
-                upgradeGroupRepository.Save(upgradeGroupData);
-
-                // Re-read from the saved data object so the returned group carries the values as
-                // saved.
-                upgradeGroup = ConvertUpgradeGroupToBusinessObject(upgradeGroupData);
-            }
             });
 
             return upgradeGroup;
@@ -189,22 +189,22 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
 
             InTransaction(() =>
             {
-            using (UpgradeGroupRepository upgradeGroupRepository = new UpgradeGroupRepository())
-            {
-                // The group's own record is excluded, so it may keep its current name.
-                bool upgradeGroupsWithSameName = upgradeGroupRepository.GetByName(upgradeGroup.Name).Any(g => g.Id != upgradeGroup.Id);
-                if (upgradeGroupsWithSameName)
+                using (UpgradeGroupRepository upgradeGroupRepository = new UpgradeGroupRepository())
                 {
-                    throw new Exception(string.Format("Upgrade group with name {0} already exists in system.", upgradeGroup.Name));
+                    // The group's own record is excluded, so it may keep its current name.
+                    bool upgradeGroupsWithSameName = upgradeGroupRepository.GetByName(upgradeGroup.Name).Any(g => g.Id != upgradeGroup.Id);
+                    if (upgradeGroupsWithSameName)
+                    {
+                        throw new Exception(string.Format("Upgrade group with name {0} already exists in system.", upgradeGroup.Name));
+                    }
+
+                    UpgradeGroupData upgradeGroupData = upgradeGroupRepository.GetById(upgradeGroup.Id);
+
+                    // Member rows are rebuilt from scratch, and the new rows carry no Id.
+                    UpdateUpgradeGroupData(upgradeGroup, upgradeGroupData);
+
+                    upgradeGroupRepository.Save(upgradeGroupData);
                 }
-
-                UpgradeGroupData upgradeGroupData = upgradeGroupRepository.GetById(upgradeGroup.Id);
-
-                // Member rows are rebuilt from scratch, and the new rows carry no Id.
-                UpdateUpgradeGroupData(upgradeGroup, upgradeGroupData);
-
-                upgradeGroupRepository.Save(upgradeGroupData);
-            }
             });
         }
 
@@ -216,12 +216,12 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
         {
             InTransaction(() =>
             {
-            using (UpgradeGroupRepository upgradeGroupRepository = new UpgradeGroupRepository())
-            {
-                UpgradeGroupData upgradeGroupData = upgradeGroupRepository.GetById(upgradeGroup.Id);
+                using (UpgradeGroupRepository upgradeGroupRepository = new UpgradeGroupRepository())
+                {
+                    UpgradeGroupData upgradeGroupData = upgradeGroupRepository.GetById(upgradeGroup.Id);
 
-                upgradeGroupRepository.Delete(upgradeGroupData);
-            }
+                    upgradeGroupRepository.Delete(upgradeGroupData);
+                }
             });
         }
 
