@@ -30,7 +30,8 @@ namespace Selmevik.Tests.Common
             Run("openssl", "pkcs12 -export -in " + pem + " -inkey " + key + " -out " + pfx + " -passout pass:test -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1");
             // certmgr puts the certificate in LocalMachine "My" and its private key in Mono's key pair store.
             Run("certmgr", "-add -c -m -p test My " + pfx);
-            Certificate = new X509Certificate2(pem);
+            // Added to "MY" with its private key, so that the store's copy carries the key too.
+            Certificate = new X509Certificate2(pfx, "test", X509KeyStorageFlags.MachineKeySet | X509KeyStorageFlags.PersistKeySet | X509KeyStorageFlags.Exportable);
             Change("MY", store => store.Add(Certificate));
             string trustDir = Path.Combine(MonoStore, "new-certs", "Trust");
             Directory.CreateDirectory(trustDir);
