@@ -33,7 +33,7 @@ namespace Selmevik.Stubs.AccountService
         public static ServiceHost Start(SelmevikAccountService service, string address)
         {
             ServiceHost host = new ServiceHost(service, new Uri(address));
-            host.AddServiceEndpoint(typeof(ISelmevikAccountApi), new BasicHttpBinding(), string.Empty);
+            host.AddServiceEndpoint(typeof(ISelmevikAccountApi), new BasicHttpBinding { HostNameComparisonMode = HostNameComparisonMode.Exact }, string.Empty);
             host.Open();
             return host;
         }
