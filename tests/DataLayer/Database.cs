@@ -1,5 +1,6 @@
 using NHibernate.Cfg;
 using NHibernate.Tool.hbm2ddl;
+using Selmevik.Billing.Core.DataLayer;
 
 namespace Selmevik.Tests.DataLayer
 {
@@ -29,6 +30,24 @@ namespace Selmevik.Tests.DataLayer
                 config.AddAssembly("Selmevik.Billing.Core.DataLayer");
                 new SchemaExport(config).Create(false, true);
                 created = true;
+            }
+        }
+    
+
+        /// <summary>
+        /// Saves the rows, in order, in one committed transaction of a session of its own.
+        /// </summary>
+        public static void Save(params object[] rows)
+        {
+            using (var session = SessionManager.Instance.OpenSession())
+            using (var transaction = session.BeginTransaction())
+            {
+                foreach (object row in rows)
+                {
+                    session.Save(row);
+                }
+
+                transaction.Commit();
             }
         }
     }

@@ -20,18 +20,6 @@ namespace Selmevik.Tests.DataLayer
             Database.EnsureSchema();
         }
 
-        private static void Save(params object[] rows)
-        {
-            using (var session = SessionManager.Instance.OpenSession())
-            using (var transaction = session.BeginTransaction())
-            {
-                foreach (var row in rows)
-                {
-                    session.Save(row);
-                }
-                transaction.Commit();
-            }
-        }
 
         private static AccountTerminationRequestData Request(AccountDetailsData account, Guid reseller, DateTime date, int? period, AccountStatusChangeRequestStatusType status)
         {
@@ -54,7 +42,7 @@ namespace Selmevik.Tests.DataLayer
             var pending = AccountStatusChangeRequestStatusType.Pending;
             AccountDetailsData due = new AccountDetailsData { AccountId = Guid.NewGuid() }, early = new AccountDetailsData { AccountId = Guid.NewGuid(), ResellerStatus = "OK" },
                 ownPeriod = new AccountDetailsData { AccountId = Guid.NewGuid() }, cancelled = new AccountDetailsData { AccountId = Guid.NewGuid() };
-            Save(due, early, ownPeriod, cancelled,
+            Database.Save(due, early, ownPeriod, cancelled,
                 Request(due, reseller, date.AddDays(-30), null, pending), Request(early, reseller, date.AddDays(-29), null, pending),
                 Request(ownPeriod, reseller, date.AddDays(-5), 5, pending), Request(cancelled, reseller, date.AddDays(-40), null, AccountStatusChangeRequestStatusType.Cancelled));
 
@@ -82,8 +70,8 @@ namespace Selmevik.Tests.DataLayer
             var created = new DateTime(2001, 2, 3, 4, 5, 6);
             var payment = new PaymentData(Guid.Empty, "doc", 12.5m, 1, postpaid.ReferenceNumber) { Invoice = postpaid, CreatedTime = created };
             var file = Guid.NewGuid().ToString("N");
-            Save(postpaid, prepaid, Invoice(otherPeriodCustomer, 1, start, end.AddDays(1)));
-            Save(payment, new PaymentData(Guid.Empty, "doc", 12.5m, 1, prepaid.ReferenceNumber) { Invoice = prepaid, CreatedTime = created },
+            Database.Save(postpaid, prepaid, Invoice(otherPeriodCustomer, 1, start, end.AddDays(1)));
+            Database.Save(payment, new PaymentData(Guid.Empty, "doc", 12.5m, 1, prepaid.ReferenceNumber) { Invoice = prepaid, CreatedTime = created },
                 new AutocreditRequestData { Invoice = postpaid.Id, Customer = postpaidCustomer, Status = "Pending" },
                 new PayFileProcessLogData { Filename = file, Md5Hash = "abc", Timestamp = created });
 
@@ -121,9 +109,9 @@ namespace Selmevik.Tests.DataLayer
             var task = new TasksToRunData { ItemId = Guid.NewGuid(), TaskType = "Provision" };
             var group = new UpgradeGroupData { Name = article, Items = new List<UpgradeGroupMemberData>() };
             var currency = new CurrencyData(Guid.NewGuid().ToString("N"), "¤");
-            Save(item, counter, log, task, new TasksToRunData { ItemId = task.ItemId, TaskType = "Renew" }, group, currency);
+            Database.Save(item, counter, log, task, new TasksToRunData { ItemId = task.ItemId, TaskType = "Renew" }, group, currency);
             group.Items.Add(new UpgradeGroupMemberData { Group = group, ItemId = item.Id });
-            Save(group.Items[0],
+            Database.Save(group.Items[0],
                 new InternationalData { EntityFieldName = "Item.Name", ExternalId = item.Id, Language = language, Value = "Disk" },
                 new InternationalData { EntityFieldName = "Item.Name", ExternalId = item.Id, Language = otherLanguage, Value = "Disque" },
                 new InternationalData { EntityFieldName = "Item.Description", ExternalId = item.Id, Language = language, Value = "Storage" });
@@ -170,7 +158,7 @@ namespace Selmevik.Tests.DataLayer
             var report = new ReportData { Name = "Sales " + token, Reseller = reseller };
             var searchable = new SearchableObjectData { Name = "Invoice", Enabled = true };
             var invoice = new InvoiceData { CustomerId = customer, Account = reseller, CustomerName = "Zebra " + token };
-            Save(counter, report, new ReportData { Name = "Other " + token, Reseller = customer }, searchable, invoice,
+            Database.Save(counter, report, new ReportData { Name = "Other " + token, Reseller = customer }, searchable, invoice,
                 new InvoiceData { CustomerId = customer, CustomerName = "Lion" }, new SearchableObjectData { Name = "Nothing", Enabled = true });
 
             using (var counters = new SequenceCounterRepository())

@@ -5,6 +5,7 @@ using Selmevik.Billing.Core.Sdk.BusinessLogic;
 using Selmevik.Billing.Core.Sdk.BusinessObjects;
 using Xunit;
 using Stored = AccountStandIn::Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
+using Selmevik.Tests.DataLayer;
 
 namespace Selmevik.Tests.Sdk
 {
@@ -31,7 +32,7 @@ namespace Selmevik.Tests.Sdk
             var item = new ItemData { ArticleNumber = "item-" + unique };
             subscription = new SubscriptionData("main", "OK", "Recurring") { Item = item, CustomerId = customer.Id, ExpirationDate = DateTime.Today.AddMonths(1) };
             origin = new TerminationOriginData { Name = "origin-" + unique, CanBeReactivated = true };
-            TestSupport.Save(currency, item, subscription, origin,
+            Database.Save(currency, item, subscription, origin,
                 new AccountDetailsData(resellerId, true, true, 0, 0) { DefaultCurrency = currency, ResellerStatus = "OK" },
                 new AccountDetailsData(customer.Id, false, false, 0, 0) { DefaultCurrency = currency, MainSubscription = subscription, ReceiveInvoiceVia = "Email" });
         }
@@ -54,7 +55,7 @@ namespace Selmevik.Tests.Sdk
             Assert.Equal(subscription.Id, stored.MainSubscriptionID);
 
             var template = new TemplateData { Name = "template-" + Guid.NewGuid(), Content = "Dear $name$" };
-            TestSupport.Save(template);
+            Database.Save(template);
             Assert.Equal("Dear $name$", AccountsHelper.GetTemplate(template.Name).Content);
         }
 

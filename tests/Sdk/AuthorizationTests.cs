@@ -13,6 +13,7 @@ using Selmevik.Billing.Core.Sdk.Authorization;
 using Selmevik.Billing.Core.Sdk.BusinessObjects;
 using Xunit;
 using Stored = AccountStandIn::Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
+using Selmevik.Tests.DataLayer;
 
 namespace Selmevik.Tests.Sdk
 {
@@ -56,7 +57,7 @@ namespace Selmevik.Tests.Sdk
             var configuration = new PluginConfigurationData("key", "value") { Plugin = plugin, Reseller = customer.Id };
             var ownProfile = new PaymentProfileData { AccountId = customer.Id, PluginName = "none" };
             var strangerProfile = new PaymentProfileData { AccountId = stranger.Id, PluginName = "none" };
-            TestSupport.Save(plugin, configuration, ownProfile, strangerProfile,
+            Database.Save(plugin, configuration, ownProfile, strangerProfile,
                 new AuthorizationSchemaRoleData { Account = reseller.Id, Operation = "API/Template/GetTemplates", Role = "AccountUser" },
                 new AuthorizationSchemaLoginData { Account = reseller.Id, Operation = "API/Email/SendMail", Username = user });
 

@@ -4,6 +4,7 @@ using Selmevik.Billing.Core.DataLayer.Entities;
 using Selmevik.Billing.Core.Sdk.BusinessLogic;
 using Selmevik.Billing.Core.Sdk.BusinessObjects;
 using Xunit;
+using Selmevik.Tests.DataLayer;
 
 namespace Selmevik.Tests.Sdk
 {
@@ -23,8 +24,8 @@ namespace Selmevik.Tests.Sdk
             var own = new InvoiceData { ReferenceNumber = friendlyId + "-1", CustomerId = customerId, Status = (int)InvoiceStatus.Sent };
             var renewed = new InvoiceData { ReferenceNumber = friendlyId + "-2", CustomerId = customerId, Status = (int)InvoiceStatus.Open };
             var current = new SubscriptionData("Disk", "OK", "Hosting") { FriendlyId = friendlyId, CustomerId = customerId, Item = item, Invoice = own, ProvisioningStatus = "PROVISIONED" };
-            TestSupport.Save(item, own, renewed, current);
-            TestSupport.Save(new SubscriptionData("Disk", "Renewal", "Hosting") { FriendlyId = friendlyId, CustomerId = customerId, Item = item, Invoice = renewed, OldSubscription = current.Id });
+            Database.Save(item, own, renewed, current);
+            Database.Save(new SubscriptionData("Disk", "Renewal", "Hosting") { FriendlyId = friendlyId, CustomerId = customerId, Item = item, Invoice = renewed, OldSubscription = current.Id });
 
             TestSupport.InSdkContext(() =>
             {

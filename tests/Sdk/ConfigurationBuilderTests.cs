@@ -3,6 +3,7 @@ using Selmevik.Billing.Core.DataLayer.Entities;
 using Selmevik.Billing.Core.Sdk.BusinessObjects;
 using Selmevik.Billing.Core.Sdk.Configuration.Utility;
 using Xunit;
+using Selmevik.Tests.DataLayer;
 
 namespace Selmevik.Tests.Sdk
 {
@@ -42,7 +43,7 @@ namespace Selmevik.Tests.Sdk
         {
             Guid reseller = Guid.NewGuid();
             string plugin = "plugin-" + token;
-            TestSupport.Save(new PluginData { Name = plugin, FullClassName = "none", Enabled = true });
+            Database.Save(new PluginData { Name = plugin, FullClassName = "none", Enabled = true });
 
             PluginConfiguration created = PluginConfigurationBuilder.Create(new PluginConfiguration { PluginName = plugin, ResellerId = reseller, Key = "url", Value = "http://one" });
             PluginConfigurationBuilder.Update("url", "http://two", plugin, reseller);

@@ -6,6 +6,7 @@ using Selmevik.Billing.Core.Sdk;
 using Selmevik.Billing.Core.Sdk.BusinessLogic;
 using Selmevik.Billing.Core.Sdk.BusinessObjects;
 using Xunit;
+using Selmevik.Tests.DataLayer;
 
 namespace Selmevik.Tests.Sdk
 {
@@ -38,7 +39,7 @@ namespace Selmevik.Tests.Sdk
                 InvoiceHelper.CalculateTotals(invoice);
                 Assert.Equal(new[] { 150m, 25m, 12.5m, 187.5m }, new[] { invoice.Subtotal, invoice.Tax1Total, invoice.Tax2Total, invoice.Total });
                 var data = invoice.DataObject;
-                TestSupport.Save(data);
+                Database.Save(data);
 
                 CreditedInvoice credited = CreditInvoiceHelper.CreateCreditedInvoiceFromInvoice(data.Id);
                 credited.InvoiceLines.Sort((a, b) => a.ItemNo.CompareTo(b.ItemNo));

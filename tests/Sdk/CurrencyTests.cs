@@ -3,6 +3,7 @@ using System.Linq;
 using Selmevik.Billing.Core.DataLayer.Entities;
 using Selmevik.Billing.Core.Sdk.BusinessLogic;
 using Xunit;
+using Selmevik.Tests.DataLayer;
 
 namespace Selmevik.Tests.Sdk
 {
@@ -19,7 +20,7 @@ namespace Selmevik.Tests.Sdk
             var active = new CurrencyData(Guid.NewGuid().ToString("N"), "€") { Name = "Active", IsActive = true };
             var inactive = new CurrencyData(Guid.NewGuid().ToString("N"), "¤") { Name = "Inactive", IsActive = false };
             var account = new AccountDetailsData { AccountId = Guid.NewGuid(), DefaultCurrency = active, StatusUntil = DateTime.Today };
-            TestSupport.Save(active, inactive, account);
+            Database.Save(active, inactive, account);
 
             Assert.Equal(active.Code, CurrencyHelper.GetCurrency(active.Id).Code);
             Assert.Equal(inactive.Id, CurrencyHelper.GetCurrencyByCode(inactive.Code).Id);

@@ -4,6 +4,7 @@ using Selmevik.Billing.Core.DataLayer.Entities;
 using Selmevik.Billing.Core.Sdk.BusinessLogic;
 using Selmevik.Billing.Core.Sdk.BusinessObjects;
 using Xunit;
+using Selmevik.Tests.DataLayer;
 
 namespace Selmevik.Tests.Sdk
 {
@@ -35,7 +36,7 @@ namespace Selmevik.Tests.Sdk
             var order = Counter(reseller, SequenceCounterType.Order, 200);
             var subscription = Counter(reseller, SequenceCounterType.Subscription, 300);
             var credit = Counter(reseller, SequenceCounterType.CreditedInvoice, 400);
-            TestSupport.Save(invoice, order, subscription, credit);
+            Database.Save(invoice, order, subscription, credit);
 
             var provider = new DocumentNumberProvider();
             TestSupport.InSdkContext(() =>

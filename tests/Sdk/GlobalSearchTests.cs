@@ -7,6 +7,7 @@ using Selmevik.Billing.Core.DataLayer.Entities;
 using Selmevik.Billing.Core.Sdk.BusinessLogic;
 using Selmevik.Billing.Core.Sdk.BusinessObjects;
 using Xunit;
+using Selmevik.Tests.DataLayer;
 
 namespace Selmevik.Tests.Sdk
 {
@@ -29,7 +30,7 @@ namespace Selmevik.Tests.Sdk
             Guid exact = Guid.NewGuid(), prefix = Guid.NewGuid(), inner = Guid.NewGuid();
             var first = new InvoiceData { CustomerId = exact, CustomerName = token };
             var hidden = new SearchableObjectData { Name = "Hidden" + token, Enabled = false };
-            TestSupport.Save(new SearchableObjectData { Name = "Invoice", Enabled = true }, hidden, first,
+            Database.Save(new SearchableObjectData { Name = "Invoice", Enabled = true }, hidden, first,
                 new InvoiceData { CustomerId = exact, CustomerName = token.ToUpperInvariant() },
                 new InvoiceData { CustomerId = prefix, CustomerName = token + " AB" },
                 new InvoiceData { CustomerId = inner, CustomerName = "Firm " + token });
@@ -65,7 +66,7 @@ namespace Selmevik.Tests.Sdk
             var byName = new InvoiceData { CustomerId = Guid.NewGuid(), CustomerName = token };
             var byColour = new InvoiceData { CustomerId = Guid.NewGuid(), CustomerName = "Colour" };
             var bySize = new InvoiceData { CustomerId = Guid.NewGuid(), CustomerName = "Size" };
-            TestSupport.Save(byName, byColour, bySize,
+            Database.Save(byName, byColour, bySize,
                 new InvoiceCustomAttributeData(1, "Colour", token, byColour), new InvoiceCustomAttributeData(1, "Size", token, bySize));
 
             using (var session = SessionManager.Instance.OpenSession())

@@ -10,6 +10,7 @@ using Selmevik.Billing.Core.Sdk.BusinessObjects;
 using Selmevik.Billing.Core.Sdk.Plugins;
 using Xunit;
 using Stored = AccountStandIn::Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
+using Selmevik.Tests.DataLayer;
 
 namespace Selmevik.Tests.Sdk
 {
@@ -64,8 +65,8 @@ namespace Selmevik.Tests.Sdk
             var cumulative = new PluginData("cumulative-" + unique, typeof(TestCumulativeTaxPlugin).AssemblyQualifiedName, true);
             item = new ItemData("Disk", "Hosting") { ArticleNumber = "A-" + unique, Recurring = true, RenewalPeriod = 1, RenewalPeriodUnit = "Month", Tax1 = vat.Name, Tax2 = cumulative.Name };
             item.Prices = new List<ItemPriceData> { new ItemPriceData { Item = item, Currency = currency, Value = 100m } };
-            TestSupport.Save(currency, vat, cumulative, item);
-            TestSupport.Save(new InternationalData { EntityFieldName = "Item.Name", ExternalId = item.Id, Language = customer.DefaultLanguageId, Value = "Disk" });
+            Database.Save(currency, vat, cumulative, item);
+            Database.Save(new InternationalData { EntityFieldName = "Item.Name", ExternalId = item.Id, Language = customer.DefaultLanguageId, Value = "Disk" });
             api.Setup(a => a.GetItem(item.Id)).Returns(() => ItemHelper.GetItem(item.Id));
             api.Setup(a => a.GetCurrencyByCode(currency.Code)).Returns(new Currency { DataObject = currency });
         }
@@ -94,7 +95,7 @@ namespace Selmevik.Tests.Sdk
                 invoice.Status = InvoiceStatus.Sent;
                 invoice.DueDate = DateTime.Today.AddDays(-20);
                 InvoiceData data = invoice.DataObject;
-                TestSupport.Save(data);
+                Database.Save(data);
 
                 Assert.Equal(275m, InvoiceHelper.GetById(data.Id).Total);
                 Assert.Equal(data.Id, InvoiceHelper.GetInvoiceByNo(invoice.ReferenceNumber.ToUpperInvariant()).Id);
@@ -105,7 +106,7 @@ namespace Selmevik.Tests.Sdk
                 string reminder = "Reminder-" + unique;
                 Func<IEnumerable<Invoice>> forReminder = () => InvoiceHelper.GetInvoicesForReminder(10, new[] { reminder }, new[] { InvoiceStatus.Sent }, null);
                 Assert.Contains(forReminder(), i => i.Id == data.Id);
-                TestSupport.Save(new InvoiceNotificationData { Invoice = data, Type = reminder, TimeStamp = DateTime.Today.AddDays(-7) });
+                Database.Save(new InvoiceNotificationData { Invoice = data, Type = reminder, TimeStamp = DateTime.Today.AddDays(-7) });
                 Assert.DoesNotContain(forReminder(), i => i.Id == data.Id);
                 Assert.Contains(InvoiceHelper.ListForReminder(5, reminder, null, new[] { InvoiceStatus.Sent }, null), i => i.Id == data.Id);
 

@@ -5,6 +5,7 @@ using Selmevik.Billing.Core.Sdk.BusinessLogic;
 using Selmevik.Billing.Core.Sdk.BusinessObjects;
 using Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
 using Xunit;
+using Selmevik.Tests.DataLayer;
 
 namespace Selmevik.Tests.Sdk
 {
@@ -21,7 +22,7 @@ namespace Selmevik.Tests.Sdk
             Guid english = TestSupport.Start().GetMasterAccount().DefaultLanguageId, finnish = Guid.NewGuid();
             string unique = Guid.NewGuid().ToString("N");
             var currency = new CurrencyData(unique, "€") { IsActive = true };
-            TestSupport.Save(currency);
+            Database.Save(currency);
             var item = new Item
             {
                 ArticleNumber = "art-" + unique, Category = "Hosting", Recurring = true, RenewalPeriod = 1, RenewalPeriodUnit = "Month",

@@ -23,7 +23,7 @@ namespace Selmevik.Tests.Sdk
             Database.EnsureSchema();
             string unique = Guid.NewGuid().ToString("N");
             var invoice = new InvoiceData { ReferenceNumber = unique, CustomerId = Guid.NewGuid(), Status = (int)InvoiceStatus.Sent };
-            TestSupport.Save(invoice);
+            Database.Save(invoice);
             Guid accountId = Guid.NewGuid();
             var reminder = new InvoiceNotification { Type = "Reminder-" + unique, TimeStamp = DateTime.Now, Invoice = new Invoice { Id = invoice.Id } };
 

@@ -119,7 +119,7 @@ namespace Selmevik.Tests.Sdk
                 Number = "O-" + unique, Status = OrderStatus.ManualReviewWanted, OrderDate = DateTime.Today, OrderType = Order.OrderTypeNormal,
                 OrderLines = new List<OrderLine> { new OrderLine { ItemNumber = "art-" + unique, Price = 10, Quantity = 1 } }
             }.DataObject;
-            TestSupport.Save(data);
+            Database.Save(data);
 
             Assert.Equal("O-" + unique, OrderHelper.GetOrderById(data.Id).Number);
             Order byNumber = OrderHelper.GetOrderByNumber("O-" + unique);

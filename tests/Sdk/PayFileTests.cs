@@ -11,6 +11,7 @@ using Selmevik.Billing.Core.Sdk.BusinessObjects;
 using Selmevik.Billing.Core.Sdk.Plugins;
 using Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
 using Xunit;
+using Selmevik.Tests.DataLayer;
 
 namespace Selmevik.Tests.Sdk
 {
@@ -54,7 +55,7 @@ namespace Selmevik.Tests.Sdk
         private static readonly Lazy<bool> Registered = new Lazy<bool>(() =>
         {
             TestSupport.Start();
-            TestSupport.Save(new PluginData("payfile-" + Guid.NewGuid(), typeof(TestPayFilePlugin).AssemblyQualifiedName, true));
+            Database.Save(new PluginData("payfile-" + Guid.NewGuid(), typeof(TestPayFilePlugin).AssemblyQualifiedName, true));
             return true;
         });
 

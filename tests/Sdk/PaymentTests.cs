@@ -10,6 +10,7 @@ using Selmevik.Billing.Core.Sdk.BusinessObjects;
 using Selmevik.Billing.Core.Sdk.Plugins;
 using Xunit;
 using Stored = AccountStandIn::Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
+using Selmevik.Tests.DataLayer;
 
 namespace Selmevik.Tests.Sdk
 {
@@ -72,7 +73,7 @@ namespace Selmevik.Tests.Sdk
             var plugin = new PluginData("pay-" + unique, typeof(TestPaymentPlugin).AssemblyQualifiedName, true);
             card = new PaymentMethodData { PaymentProvider = "card-" + unique, PluginName = plugin.Name, GuiPluginName = "card-gui-" + unique };
             bankGiro = new PaymentMethodData { PaymentProvider = "BankGiro", PluginName = plugin.Name, GuiPluginName = "giro-gui-" + unique };
-            TestSupport.Save(currency, plugin, card, bankGiro, new AccountDetailsData(customer.Id, false, false, 0, 0) { DefaultCurrency = currency });
+            Database.Save(currency, plugin, card, bankGiro, new AccountDetailsData(customer.Id, false, false, 0, 0) { DefaultCurrency = currency });
         }
 
         private PaymentTransaction Pay(decimal amount, string reference, TransactionReferenceType type, string status)
@@ -135,7 +136,7 @@ namespace Selmevik.Tests.Sdk
         public void InvoiceIsPaidAtOnceAndCustomerPaymentFinishedAfterProbing()
         {
             var invoice = new InvoiceData { ReferenceNumber = Guid.NewGuid().ToString("N"), CustomerId = customer.Id, Status = (int)InvoiceStatus.Open };
-            TestSupport.Save(invoice);
+            Database.Save(invoice);
             PaymentTransaction paid = Pay(25m, invoice.ReferenceNumber, TransactionReferenceType.Invoice, PaymentTransaction.Ok);
 
             Assert.Equal(PaymentTransaction.Ok, paid.Status);

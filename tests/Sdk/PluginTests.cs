@@ -32,7 +32,7 @@ namespace Selmevik.Tests.Sdk
         public void PluginsAreMadeFromTheEnabledRowsByNameAndByContract()
         {
             string name = Unique("plugin"), other = Unique("plugin"), disabled = Unique("plugin");
-            TestSupport.Save(
+            Database.Save(
                 new PluginData(name, typeof(PlainTax).AssemblyQualifiedName, false),
                 new PluginData(name, typeof(CumulativeTax).AssemblyQualifiedName, true),
                 new PluginData(other, typeof(PlainTax).AssemblyQualifiedName, true),

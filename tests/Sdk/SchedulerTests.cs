@@ -8,6 +8,7 @@ using Selmevik.Billing.Core.Sdk.BusinessObjects;
 using Selmevik.Billing.Core.Sdk.Plugins;
 using Selmevik.Billing.Core.Sdk.Scheduler;
 using Xunit;
+using Selmevik.Tests.DataLayer;
 
 namespace Selmevik.Tests.Sdk
 {
@@ -47,7 +48,7 @@ namespace Selmevik.Tests.Sdk
         {
             TestSupport.Start();
             string name = "sched-" + Guid.NewGuid().ToString("N");
-            TestSupport.Save(new PluginData(name, typeof(Handler).AssemblyQualifiedName, true));
+            Database.Save(new PluginData(name, typeof(Handler).AssemblyQualifiedName, true));
             DateTime now = DateTime.Now;
             ScheduledTask due = SchedulerApi.CreateTask(new ScheduledTask { Name = name, NextRunTime = now.AddMinutes(-1), Period = TimeSpan.FromDays(1), ExpiresAfter = TimeSpan.FromHours(1) });
             // Last due two hours ago but valid for one: skipped, and moved to the next period.
@@ -76,7 +77,7 @@ namespace Selmevik.Tests.Sdk
             TestSupport.Start();
             string unique = Guid.NewGuid().ToString("N");
             Func<string, DateTime, DateTime, HolidayData> holiday = (name, start, end) => new HolidayData(name + unique, start, end, null, false);
-            TestSupport.Save(
+            Database.Save(
                 holiday("midsummer", new DateTime(2037, 6, 15), new DateTime(2037, 6, 19)),
                 holiday("july", new DateTime(2037, 7, 1), new DateTime(2037, 7, 3)),
                 holiday("bridge", new DateTime(2037, 9, 4), new DateTime(2037, 9, 8)),

@@ -12,6 +12,7 @@ using Selmevik.Billing.Core.Sdk.BusinessObjects;
 using Selmevik.Billing.Core.Sdk.Plugins;
 using Xunit;
 using Stored = AccountStandIn::Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
+using Selmevik.Tests.DataLayer;
 
 namespace Selmevik.Tests.Sdk
 {
@@ -66,18 +67,18 @@ namespace Selmevik.Tests.Sdk
             monthly.Prices = new List<ItemPriceData> { new ItemPriceData { Item = monthly, Currency = currency, Value = 10m } };
             daily = new ItemData("Trial", "Hosting-" + unique) { ArticleNumber = "D-" + unique, RenewalPeriod = 10, RenewalPeriodUnit = "Day" };
             previous = NewSubscription("Renewal", DateTime.Today.AddDays(-30));
-            TestSupport.Save(currency, monthly, daily, previous);
+            Database.Save(currency, monthly, daily, previous);
             if (!provisioningPluginSaved)
             {
                 // Plug-in names are unique in the table: the row is saved once for all the tests.
-                TestSupport.Save(new PluginData("Provisioning", typeof(TestProvisioningPlugin).AssemblyQualifiedName, true));
+                Database.Save(new PluginData("Provisioning", typeof(TestProvisioningPlugin).AssemblyQualifiedName, true));
                 provisioningPluginSaved = true;
             }
             current = NewSubscription("OK", DateTime.Today.AddDays(20));
             current.OldSubscription = previous.Id;
             current.CustomAttributes.Add(new SubscriptionCustomAttributeData("DomainName", unique + ".example", current));
             current.CustomAttributes.Add(new SubscriptionCustomAttributeData("DeliveryDate", current.NextRenewalDate.ToString("yyyyMMdd"), current));
-            TestSupport.Save(current, new InternationalData { EntityFieldName = "Item.Name", ExternalId = monthly.Id, Language = customer.DefaultLanguageId, Value = "Disk" });
+            Database.Save(current, new InternationalData { EntityFieldName = "Item.Name", ExternalId = monthly.Id, Language = customer.DefaultLanguageId, Value = "Disk" });
         }
 
         private SubscriptionData NewSubscription(string state, DateTime due)
@@ -131,18 +132,18 @@ namespace Selmevik.Tests.Sdk
             {
                 SubscriptionData data = s.DataObject;
                 data.Item = monthly;
-                TestSupport.Save(data);
+                Database.Save(data);
                 s.Id = data.Id;
                 return s;
             });
             api.Setup(a => a.CreateInvoice(It.IsAny<Invoice>(), false)).Returns((Invoice i, bool append) =>
             {
                 InvoiceData data = i.DataObject;
-                TestSupport.Save(data);
+                Database.Save(data);
                 i.Id = data.Id;
                 return i;
             });
-            TestSupport.Save(
+            Database.Save(
                 new TemplateData("M-" + unique + "_Create_PROVISIONED_Subject", "Ready: $Subscription.Description$", "Mail", "Subject", customer.DefaultLanguageId, customer.ParentAccountId),
                 new TemplateData("M-" + unique + "_Create_PROVISIONED_Body", "Dear $Customer.Name$", "Mail", "Body", customer.DefaultLanguageId, customer.ParentAccountId));
 
@@ -166,12 +167,12 @@ namespace Selmevik.Tests.Sdk
                 string[] categories = { monthly.Category };
                 Func<List<Subscription>> check = () => SubscriptionHelper.GetSubscriptionsForRenewalCheck("OK", "Renewal", DateTime.Today.AddDays(-60), DateTime.Today, categories, "Extend", "Checked-" + unique);
                 Assert.Equal(current.Id, check().Single().Id);
-                TestSupport.Save(new SubscriptionCustomAttributeData("Checked-" + unique, due.ToString("yyyy-MM-dd HH:mm:ss"), current));
+                Database.Save(new SubscriptionCustomAttributeData("Checked-" + unique, due.ToString("yyyy-MM-dd HH:mm:ss"), current));
                 Assert.Empty(check());
 
                 Func<List<Subscription>> notify = () => SubscriptionHelper.GetSubscriptionsForRenewalNotification("Notice-" + unique, null, null, DateTime.Today, DateTime.Today.AddDays(40), categories);
                 Assert.Equal(current.Id, notify().Single().Id);
-                TestSupport.Save(new SubscriptionNotificationData { Subscription = current, Type = "Notice-" + unique, TimeStamp = DateTime.Now });
+                Database.Save(new SubscriptionNotificationData { Subscription = current, Type = "Notice-" + unique, TimeStamp = DateTime.Now });
                 Assert.Empty(notify());
 
                 Subscription notice = SubscriptionHelper.AddSubscriptionForTerminationNoticePeriod(subscription, api.Object);

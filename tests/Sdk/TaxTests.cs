@@ -64,7 +64,7 @@ namespace Selmevik.Tests.Sdk
         {
             Database.EnsureSchema();
             string name = prefix + "-" + Guid.NewGuid().ToString("N");
-            TestSupport.Save(new PluginData(name, typeof(T).AssemblyQualifiedName, true));
+            Database.Save(new PluginData(name, typeof(T).AssemblyQualifiedName, true));
             return name;
         }
 

@@ -5,6 +5,7 @@ using Selmevik.Billing.Core.Sdk.BusinessObjects;
 using Selmevik.Billing.Core.Sdk.Plugins;
 using Selmevik.Billing.Core.Sdk.Templating;
 using Xunit;
+using Selmevik.Tests.DataLayer;
 
 namespace Selmevik.Tests.Sdk
 {
@@ -21,7 +22,7 @@ namespace Selmevik.Tests.Sdk
             var customer = TestSupport.NewCustomer("template-" + unique);
             string content = "Dear $Customer.Name$ of $Customer.BillingAddress.City$: $Invoices:{invoice|$invoice.Number$}; separator=\", \"$ end $TerminationDate$."
                 + " Failed: $DomainNames:{d|$d.Index$ $d.DomainName$}; separator=\", \"$. Renew $domainInfo:{r|$r.DomainName$}$.";
-            TestSupport.Save(new TemplateData("Letter-" + unique, content, "Mail", "Termination letter", customer.DefaultLanguageId, customer.Id));
+            Database.Save(new TemplateData("Letter-" + unique, content, "Mail", "Termination letter", customer.DefaultLanguageId, customer.Id));
 
             Subscription Domain(string name)
             {

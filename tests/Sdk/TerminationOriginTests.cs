@@ -2,6 +2,7 @@ using System;
 using Selmevik.Billing.Core.DataLayer.Entities;
 using Selmevik.Billing.Core.Sdk.BusinessLogic;
 using Xunit;
+using Selmevik.Tests.DataLayer;
 
 namespace Selmevik.Tests.Sdk
 {
@@ -19,7 +20,7 @@ namespace Selmevik.Tests.Sdk
         public void OriginsAreListedAndFoundByNameAndById()
         {
             var origin = new TerminationOriginData { Name = "origin-" + Guid.NewGuid(), CanBeReactivated = true };
-            TestSupport.Save(origin);
+            Database.Save(origin);
 
             Assert.Contains(TerminationOriginHelper.ListAll(), o => o.Id == origin.Id && o.Name == origin.Name && o.CanBeReactivated);
             Assert.Equal(origin.Id, TerminationOriginHelper.GetByName(origin.Name).Id);

@@ -101,7 +101,7 @@ namespace Selmevik.Tests.Sdk
                     MainAddressId = address.Id, BillingAddressId = address.Id, ShippingAddressId = address.Id
                 };
                 accounts.Add(account);
-                Save(new AccountDetailsData(account.Id, false, false, 0, 0) { CurrencyDecimalPlaces = 2, InvoicePaymentPeriod = 10, LegalNumber = "LN-" + accountName });
+                Database.Save(new AccountDetailsData(account.Id, false, false, 0, 0) { CurrencyDecimalPlaces = 2, InvoicePaymentPeriod = 10, LegalNumber = "LN-" + accountName });
             }
 
             return account;
@@ -129,23 +129,6 @@ namespace Selmevik.Tests.Sdk
             thread.Join();
             failure?.Throw();
             return result;
-        }
-
-        /// <summary>
-        /// Saves the entities, in order, in one committed transaction of a session of its own.
-        /// </summary>
-        public static void Save(params object[] entities)
-        {
-            using (var session = SessionManager.Instance.OpenSession())
-            using (var transaction = session.BeginTransaction())
-            {
-                foreach (object entity in entities)
-                {
-                    session.Save(entity);
-                }
-
-                transaction.Commit();
-            }
         }
     }
 }

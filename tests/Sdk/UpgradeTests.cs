@@ -8,6 +8,7 @@ using Selmevik.Billing.Core.Sdk.BusinessLogic;
 using Selmevik.Billing.Core.Sdk.BusinessObjects;
 using Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
 using Xunit;
+using Selmevik.Tests.DataLayer;
 
 namespace Selmevik.Tests.Sdk
 {
@@ -64,7 +65,7 @@ namespace Selmevik.Tests.Sdk
         public void OptionsAreTheDowngradesTheCurrentItemAndThePricedUpgrades()
         {
             var customer = new AccountDetailsData { AccountId = Guid.NewGuid(), StatusUntil = DateTime.Today };
-            TestSupport.Save(customer);
+            Database.Save(customer);
             var subscription = new Subscription
             {
                 ItemId = middle, CustomerId = customer.AccountId, State = "OK", FriendlyId = name,

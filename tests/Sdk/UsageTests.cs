@@ -11,6 +11,7 @@ using Selmevik.Billing.Core.Sdk.Plugins;
 using Xunit;
 using Stored = AccountStandIn::Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
 using StandIn = AccountStandIn::Selmevik.Stubs.AccountService.AccountServiceHost;
+using Selmevik.Tests.DataLayer;
 
 namespace Selmevik.Tests.Sdk
 {
@@ -56,11 +57,11 @@ namespace Selmevik.Tests.Sdk
             var counter = new CounterTypeData { CounterId = "disk", Item = item, UnitValue = 100m, Ranges = new List<CounterRangeData>() };
             var small = new CounterRangeData { CounterType = counter, LowerMargin = 0, UpperMargin = 100, Prices = new List<CounterRangePriceData>() };
             var large = new CounterRangeData { CounterType = counter, LowerMargin = 101, UpperMargin = 1000, Prices = new List<CounterRangePriceData>() };
-            TestSupport.Save(currency, new PluginData(item.Tax1, typeof(VatPlugin).AssemblyQualifiedName, true), item, counter, small, large,
+            Database.Save(currency, new PluginData(item.Tax1, typeof(VatPlugin).AssemblyQualifiedName, true), item, counter, small, large,
                 new CounterRangePriceData { CounterRange = small, Currency = currency, Reseller = StandIn.MasterAccountId, Value = 10m },
                 new CounterRangePriceData { CounterRange = large, Currency = currency, Reseller = StandIn.MasterAccountId, Value = 5m },
                 new AccountDetailsData(customer.Id, false, false, 0, 0) { DefaultCurrency = currency });
-            TestSupport.Save(new InternationalData { EntityFieldName = "Item.Name", ExternalId = item.Id, Language = language, Value = "Disk" });
+            Database.Save(new InternationalData { EntityFieldName = "Item.Name", ExternalId = item.Id, Language = language, Value = "Disk" });
 
             DateTime start = new DateTime(2003, 3, 1), end = new DateTime(2003, 3, 31);
             Func<string, DateTime, decimal, UsageLogEntry> entry = (counterId, day, value) => new UsageLogEntry
