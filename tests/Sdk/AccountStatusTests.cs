@@ -1,5 +1,6 @@
 extern alias AccountStandIn;
 using System;
+using System.Linq;
 using Selmevik.Billing.Core.DataLayer.Entities;
 using Selmevik.Billing.Core.Sdk.BusinessLogic;
 using Selmevik.Billing.Core.Sdk.BusinessObjects;
@@ -106,6 +107,27 @@ namespace Selmevik.Tests.Sdk
                 Assert.False(AccountsHelper.IsPendingTermination(customer.Id));
                 Assert.False(AccountsHelper.GetAccountDetails(customer.Id).PendingTermination);
             });
+        }
+
+        [Fact]
+        public void AccountsTerminatedByCustomersAreTheirOwnPendingRequestsOfTheInterval()
+        {
+            Func<Guid, Guid, int, AccountStatusChangeRequestStatusType, AccountTerminationRequestData> request = (customerId, creatorId, daysAgo, status) => new AccountTerminationRequestData
+            {
+                CustomerId = customerId, CreatedByAccountId = creatorId, Origin = origin, Status = (int)status,
+                CreatedTime = DateTime.Now.AddDays(-daysAgo), LastChangeTime = DateTime.Now, TerminationDate = DateTime.Today
+            };
+            Guid own = Guid.NewGuid(), older = Guid.NewGuid(), byReseller = Guid.NewGuid(), finished = Guid.NewGuid();
+            Database.Save(
+                request(own, own, 1, AccountStatusChangeRequestStatusType.Pending),
+                request(own, own, 2, AccountStatusChangeRequestStatusType.Pending),
+                request(older, older, 8, AccountStatusChangeRequestStatusType.Pending),
+                request(byReseller, Guid.NewGuid(), 1, AccountStatusChangeRequestStatusType.Pending),
+                request(finished, finished, 1, AccountStatusChangeRequestStatusType.Finished));
+
+            var listed = AccountsHelper.ListAccountsTerminatedByCustomers(7);
+
+            Assert.Equal(new[] { own }, listed.Where(new[] { own, older, byReseller, finished }.Contains));
         }
     }
 }

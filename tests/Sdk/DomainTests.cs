@@ -59,5 +59,18 @@ namespace Selmevik.Tests.Sdk
             Assert.Equal(new[] { Free, DomainServiceFixture.Registered }, statuses.ConvertAll(s => s.DomainName));
             Assert.Equal(new[] { false, true }, statuses.ConvertAll(s => s.Exists));
         }
+
+        [Fact]
+        public void CheckDomainNamesAsyncCallsTheHandlerWithTheStatuses()
+        {
+            var done = new System.Threading.ManualResetEventSlim();
+            DomainHelper.DomainCheckCompletedEventArgs result = null;
+
+            new DomainHelper().CheckDomainNamesAsync(new[] { DomainServiceFixture.Registered, Free }, (sender, args) => { result = args; done.Set(); });
+
+            Assert.True(done.Wait(TimeSpan.FromSeconds(30)));
+            Assert.Equal(new[] { DomainServiceFixture.Registered, Free }, result.DomainStatuses.ConvertAll(s => s.DomainName));
+            Assert.Equal(new[] { true, false }, result.DomainStatuses.ConvertAll(s => s.Exists));
+        }
     }
 }

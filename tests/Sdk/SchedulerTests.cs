@@ -72,6 +72,23 @@ namespace Selmevik.Tests.Sdk
         }
 
         [Fact]
+        public void DeletedTaskIsNoLongerStoredOrHandedOut()
+        {
+            TestSupport.Start();
+            string name = "sched-" + Guid.NewGuid().ToString("N");
+            ScheduledTask task = SchedulerApi.CreateTask(new ScheduledTask { Name = name, RunOnce = true, NextRunTime = DateTime.Now.AddMinutes(-1), Period = TimeSpan.FromDays(1), ExpiresAfter = TimeSpan.FromHours(1) });
+            Assert.Contains(SchedulerApi.GetScheduledTasks(), t => t.Id == task.Id);
+
+            SchedulerApi.DeleteTask(task);
+
+            Assert.DoesNotContain(SchedulerApi.GetScheduledTasks(), t => t.Id == task.Id);
+            using (var session = SessionManager.Instance.OpenSession())
+            {
+                Assert.Null(session.Get<ScheduledTaskData>(task.Id));
+            }
+        }
+
+        [Fact]
         public void WeekendsAndHolidaysAreCountedAndSkipped()
         {
             TestSupport.Start();

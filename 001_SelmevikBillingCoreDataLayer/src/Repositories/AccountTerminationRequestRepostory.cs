@@ -29,5 +29,19 @@ namespace Selmevik.Billing.Core.DataLayer.Repositories
                 .Add(Restrictions.Eq("Status", requestStatus))
                 .List<AccountTerminationRequestData>();
         }
+
+        /// <summary>
+        /// Returns the ids of the customers with requests in the given status that they created
+        /// themselves since the given time, each id once.
+        /// </summary>
+        public IList<Guid> ListCustomersRequestingSince(DateTime since, int requestStatus)
+        {
+            return Session.CreateCriteria(typeof(AccountTerminationRequestData))
+                .Add(Restrictions.EqProperty("CreatedByAccountId", "CustomerId"))
+                .Add(Restrictions.Eq("Status", requestStatus))
+                .Add(Restrictions.Ge("CreatedTime", since))
+                .SetProjection(Projections.Distinct(Projections.Property("CustomerId")))
+                .List<Guid>();
+        }
     }
 }

@@ -246,9 +246,10 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
         /// <returns>The list of account ids.</returns>
         public static List<Guid> ListAccountsTerminatedByCustomers(int interval)
         {
-            // Always returns an empty list; the interval argument is not used.
-            List<Guid> accounts = new List<Guid>();
-            return accounts;
+            using (AccountTerminationRequestRepostory requestRepository = new AccountTerminationRequestRepostory())
+            {
+                return new List<Guid>(requestRepository.ListCustomersRequestingSince(DateTime.Now.AddDays(-interval), (int)AccountStatusChangeRequestStatusType.Pending));
+            }
         }
 
         /// <summary>

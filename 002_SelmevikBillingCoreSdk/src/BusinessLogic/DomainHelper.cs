@@ -179,11 +179,13 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
         }
 
         /// <summary>
-        /// Empty body: the handler is never invoked.
+        /// Checks the names as CheckDomainsExistence does on a pool thread, then calls the handler
+        /// with the statuses.
         /// </summary>
         public void CheckDomainNamesAsync(string[] domainNames, DomainCheckCompleted handler)
         {
-
+            ThreadPool.QueueUserWorkItem(state =>
+                handler(this, new DomainCheckCompletedEventArgs { DomainStatuses = CheckDomainsExistence(domainNames.ToList()) }));
         }
 
     }

@@ -209,7 +209,28 @@ namespace Selmevik.Billing.Core.Sdk.Scheduler
 
         public static void DeleteTask(ScheduledTask task)
         {
+            try
+            {
+                using (var session = SessionManager.Instance.OpenSession())
+                {
+                    ScheduledTaskData scheduledTaskData = session.Get<ScheduledTaskData>(task.Id);
+                    if (scheduledTaskData == null)
+                        throw new ArgumentException(String.Format("Failed to get task with id {0}", task.Id));
+
+                    session.Delete(scheduledTaskData);
+                    session.Flush();
+                }
+            }
+            catch (Exception ex)
+            {
+                bool rethrow = ExceptionPolicy.HandleException(ex, "SDK Policy");
+                if (rethrow)
+                {
+                    throw;
+                }
+            }
         }
+
         /// <summary>
         /// Moves runTime forward to a day that is not a weekend (when SkipWeekend) and not inside a
         /// holiday (when SkipHolidays), recursing until both rules hold. A Saturday becomes Monday,

@@ -20,7 +20,10 @@ namespace Selmevik.Billing.Core.Sdk.WorkflowBase
     /// </summary>
     public class WorkflowEngine
     {
-        private WorkflowEngine() {}
+        private WorkflowEngine()
+        {
+            WorkflowRuntime = new WorkflowRuntime();
+        }
 
 		private static readonly WorkflowEngine instance = new WorkflowEngine();
 		public static WorkflowEngine Instance { get { return WorkflowEngine.instance; } }
@@ -29,8 +32,7 @@ namespace Selmevik.Billing.Core.Sdk.WorkflowBase
 
         public string RootDirectory { get; set; }
         /// <summary>
-        /// Must be assigned before any workflow is created or any custom action is registered;
-        /// nothing in this class sets it.
+        /// The shared runtime, created with the singleton; CreateWorkflow starts it on first use.
         /// </summary>
         public WorkflowRuntime WorkflowRuntime { get; private set; }
 
