@@ -46,10 +46,12 @@ namespace Selmevik.Tests.Sdk
                 credited = CreditInvoiceHelper.CalculateCreditedInvoiceTotals(credited, api.Object);
                 Assert.Equal(new[] { 150m, 25m, 12.5m, 187.5m }, new[] { credited.Subtotal, credited.Tax1Total, credited.Tax2Total, credited.Total });
                 Assert.Equal(data.Id, credited.Invoice.Id);
+                Assert.Equal(0m, credited.Tax2CreditedSum);
 
-                // Credited in full: nothing is left to pay, the credit carries the VAT.
+                // Credited in full: nothing is left to pay, the credit carries the VAT and the
+                // cumulative tax on (100 + 25).
                 CreditedInvoice full = CreditInvoiceHelper.CreditInvoicesFully(new List<Invoice> { InvoiceHelper.GetById(data.Id) }, api.Object).Single();
-                Assert.Equal(new[] { 0m, 0m, 25m }, new[] { full.Subtotal, full.Total, full.Tax1CreditedSum });
+                Assert.Equal(new[] { 0m, 0m, 25m, 12.5m }, new[] { full.Subtotal, full.Total, full.Tax1CreditedSum, full.Tax2CreditedSum });
                 Assert.Equal(new[] { 100m, 50m }, full.InvoiceLines.OrderBy(l => l.ItemNo).Select(l => l.Credit));
                 api.Verify(a => a.UpdateInvoice(It.Is<Invoice>(i => i.Id == data.Id && i.Status == InvoiceStatus.Credited)));
 

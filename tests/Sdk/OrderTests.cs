@@ -48,6 +48,11 @@ namespace Selmevik.Tests.Sdk
             Assert.Equal(10m, result.Tax1Rate);
             Assert.Equal(5m, result.Tax2Rate);
             Assert.Equal(new[] { 115.5m, 17.33m }, order.OrderLines.Select(l => l.Total));
+
+            // Calculated a second time, an unprorated order keeps its discount total.
+            var again = new Order { OrderLines = new List<OrderLine> { Line(40, 10, 2, 1) } };
+            OrderHelper.CalculateTotalAmounts(null, again);
+            Assert.Equal(20m, OrderHelper.CalculateTotalAmounts(null, again).DiscountTotal);
         }
 
         [Fact]

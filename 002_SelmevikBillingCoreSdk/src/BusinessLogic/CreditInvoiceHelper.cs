@@ -98,7 +98,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
                     // 0) * 5 / 100 = 4.50.
                     lineTax2Total += Math.Round((lineAmount + lineTax1Total + lineTax2Total) * cumulativeTax / 100, 2, MidpointRounding.AwayFromZero);
 
-                    creditedTax2 += Math.Round((line.Credit + lineTax1Total + lineTax2Total) * cumulativeTax / 100, 2, MidpointRounding.AwayFromZero);
+                    creditedTax2 += Math.Round((line.Credit + creditedTax1 + creditedTax2) * cumulativeTax / 100, 2, MidpointRounding.AwayFromZero);
                 }
 
                 // The line sums are added to the invoice totals once per line.

@@ -86,6 +86,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
             decimal subtotal = 0;
             decimal taxTotal1 = 0;
             decimal taxTotal2 = 0;
+            order.DiscountTotal = 0;
             foreach (OrderLine orderLine in order.OrderLines)
             {
                 List<decimal> taxRateTotal2 = new List<decimal>();
