@@ -1,14 +1,13 @@
-extern alias AccountStandIn;
 using System;
 using System.Runtime.ExceptionServices;
 using System.ServiceModel;
 using System.Threading;
-using AccountStandIn::Selmevik.Stubs.AccountService;
+using Selmevik.Stubs.AccountService;
 using Selmevik.Common;
 using Xunit;
 using ExecutionContext = Selmevik.Common.ExecutionContext;
-using FaultInformation = AccountStandIn::Selmevik.Billing.Core.Sdk.SelmevikAccountApi.FaultInformation;
-using IAccountApi = AccountStandIn::Selmevik.Billing.Core.Sdk.SelmevikAccountApi.ISelmevikAccountApi;
+using FaultInformation = Selmevik.Billing.Core.Sdk.SelmevikAccountApi.FaultInformation;
+using IAccountApi = Selmevik.Billing.Core.Sdk.SelmevikAccountApi.ISelmevikAccountApi;
 
 namespace Selmevik.Tests.Common
 {

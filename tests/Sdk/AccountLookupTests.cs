@@ -1,11 +1,10 @@
-extern alias AccountStandIn;
 using System;
 using System.Globalization;
-using AccountStandIn::Selmevik.Stubs.AccountService;
+using Selmevik.Stubs.AccountService;
 using Selmevik.Billing.Core.Sdk.BusinessLogic;
 using Xunit;
 using static Selmevik.Tests.Common.WcfChannelTests;
-using Stored = AccountStandIn::Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
+using Stored = Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
 
 namespace Selmevik.Tests.Sdk
 {

@@ -1,11 +1,10 @@
-extern alias AccountStandIn;
 using System;
 using System.Linq;
 using Selmevik.Billing.Core.DataLayer.Entities;
 using Selmevik.Billing.Core.Sdk.BusinessLogic;
 using Selmevik.Billing.Core.Sdk.BusinessObjects;
 using Xunit;
-using Stored = AccountStandIn::Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
+using Stored = Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
 using Selmevik.Tests.DataLayer;
 
 namespace Selmevik.Tests.Sdk

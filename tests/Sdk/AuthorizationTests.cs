@@ -1,18 +1,17 @@
-extern alias AccountStandIn;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Security.Principal;
 using System.Threading;
-using AccountStandIn::Selmevik.Stubs.AccountService;
+using Selmevik.Stubs.AccountService;
 using Microsoft.IdentityModel.Claims;
 using Selmevik.Billing.Core.DataLayer.Entities;
 using Selmevik.Billing.Core.Sdk;
 using Selmevik.Billing.Core.Sdk.Authorization;
 using Selmevik.Billing.Core.Sdk.BusinessObjects;
 using Xunit;
-using Stored = AccountStandIn::Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
+using Stored = Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
 using Selmevik.Tests.DataLayer;
 
 namespace Selmevik.Tests.Sdk

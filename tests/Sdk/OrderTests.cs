@@ -1,4 +1,3 @@
-extern alias AccountStandIn;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +10,7 @@ using Selmevik.Tests.DataLayer;
 using Xunit;
 using static Selmevik.Tests.Sdk.TaxTests;
 using Order = Selmevik.Billing.Core.Sdk.BusinessObjects.Order;
-using Stored = AccountStandIn::Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
+using Stored = Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
 
 namespace Selmevik.Tests.Sdk
 {

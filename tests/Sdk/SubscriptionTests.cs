@@ -1,4 +1,3 @@
-extern alias AccountStandIn;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +10,7 @@ using Selmevik.Billing.Core.Sdk.BusinessLogic;
 using Selmevik.Billing.Core.Sdk.BusinessObjects;
 using Selmevik.Billing.Core.Sdk.Plugins;
 using Xunit;
-using Stored = AccountStandIn::Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
+using Stored = Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
 using Selmevik.Tests.DataLayer;
 
 namespace Selmevik.Tests.Sdk

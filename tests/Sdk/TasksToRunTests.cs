@@ -1,4 +1,3 @@
-extern alias AccountStandIn;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,7 +5,7 @@ using Selmevik.Billing.Core.DataLayer.Repositories;
 using Selmevik.Billing.Core.Sdk.BusinessLogic;
 using Selmevik.Billing.Core.Sdk.BusinessObjects;
 using Xunit;
-using Stored = AccountStandIn::Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
+using Stored = Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
 
 namespace Selmevik.Tests.Sdk
 {

@@ -1,17 +1,16 @@
-extern alias AccountStandIn;
 using System;
 using System.Runtime.ExceptionServices;
 using System.Security.Principal;
 using System.Threading;
 using System.Transactions;
-using AccountStandIn::Selmevik.Stubs.AccountService;
+using Selmevik.Stubs.AccountService;
 using Microsoft.IdentityModel.Claims;
 using Selmevik.Billing.Core.DataLayer;
 using Selmevik.Billing.Core.DataLayer.Entities;
 using Selmevik.Billing.Core.Sdk.BusinessLogic;
 using Selmevik.Tests.DataLayer;
 using ExecutionContext = Selmevik.Common.ExecutionContext;
-using Stored = AccountStandIn::Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
+using Stored = Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
 
 namespace Selmevik.Tests.Sdk
 {
