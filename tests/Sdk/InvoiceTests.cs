@@ -48,7 +48,6 @@ namespace Selmevik.Tests.Sdk
     /// S4: invoices made for a subscription and from a usage report, taxed through the item's tax
     /// rule plug-ins; the look-ups, reminders, unpaid invoices and the status change.
     /// </summary>
-    [Collection("TaxHelper")]
     public class InvoiceTests
     {
         private readonly string unique = Guid.NewGuid().ToString("N");

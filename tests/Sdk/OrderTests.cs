@@ -18,7 +18,6 @@ namespace Selmevik.Tests.Sdk
     /// S3: OrderHelper computes an order's totals and taxes, checks an order, decides whether an
     /// extra service follows the main subscription, and reads orders.
     /// </summary>
-    [Collection("TaxHelper")]
     public class OrderTests
     {
         private readonly string unique = Guid.NewGuid().ToString("N");

@@ -13,9 +13,6 @@ namespace Selmevik.Tests.Sdk
     /// S13: TaxHelper takes a tax rule from the ITaxPlugin registered in the plug-in table under
     /// the rule's name. The tax plug-ins here serve the order and plug-in tests too.
     /// </summary>
-    /// <remarks>TaxHelper caches its tax plug-ins in a dictionary without a lock, so the classes
-    /// that take taxes through it do not run at the same time.</remarks>
-    [Collection("TaxHelper")]
     public class TaxTests
     {
         /// <summary>

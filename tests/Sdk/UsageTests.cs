@@ -18,7 +18,6 @@ namespace Selmevik.Tests.Sdk
     /// S12: usage logs stored from entries (duplicates and unknown counters dropped), listed, and
     /// priced into a usage report by counter range with the item's tax plug-in.
     /// </summary>
-    [Collection("TaxHelper")]
     public class UsageTests
     {
         /// <summary>

@@ -44,17 +44,18 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic {
         }
 
         /// <summary>
-        /// The check and the add are not locked, so two threads resolving a new name at the same
-        /// time can both reach Add, and the second one throws.
+        /// The check and the add are locked together, so callers on several threads share one cache.
         /// </summary>
         private static ITaxPlugin GetPlugin(string taxRuleName, ISelmevikBillingApi selmevikBillingApi) {
-            if (!Plugins.ContainsKey(taxRuleName)) {
-                // The api passed on first use is the one the cached plugin keeps for all later
-                // calls.
-                Plugins.Add(taxRuleName, PluginFactory.GetPluginByName<ITaxPlugin>(taxRuleName, selmevikBillingApi));
-            }
+            lock (Plugins) {
+                if (!Plugins.ContainsKey(taxRuleName)) {
+                    // The api passed on first use is the one the cached plugin keeps for all later
+                    // calls.
+                    Plugins.Add(taxRuleName, PluginFactory.GetPluginByName<ITaxPlugin>(taxRuleName, selmevikBillingApi));
+                }
 
-            return Plugins[taxRuleName];
+                return Plugins[taxRuleName];
+            }
         }
     }
 }
