@@ -31,6 +31,7 @@ namespace Selmevik.Billing.Core.DataLayer.Entities
             this.GuiPluginName = guiPluginName;
             this.TransactionId = transactionId;
             this.TransactionReference = transactionReference;
+            this.PaymentMethod = paymentMethod;
             this.Amount = amount;
             this.CurrencyCode = currencyCode;
             this.ReturnUrl = returnUrl;
