@@ -138,8 +138,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
         }
 
         /// <summary>
-        /// Returns an empty list when the conditions fail. Only the subscription's own invoice is
-        /// checked for Sent or Pending status.
+        /// Returns an empty list when the conditions fail. Only Sent or Open invoices are listed.
         /// </summary>
         public static List<Invoice> ListInvoicesForAutocredit(Subscription subscription, bool isTerminated)
         {
@@ -168,9 +167,10 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
                                                             || s.State == "Upgrade"
                                                             || s.State == "Downgrade")).ToList();
 
-                    // Children without an invoice id are skipped, but their invoices are added
-                    // whatever their status, and a failed lookup can add null.
-                    invoiceList.AddRange(children.Where(child => child.InvoiceId != Guid.Empty).Select(child => InvoiceHelper.GetById(child.InvoiceId)));
+                    // Children without an invoice id are skipped, and only their invoices that are
+                    // found and Sent or Open are added, as for the subscription's own invoice.
+                    invoiceList.AddRange(children.Where(child => child.InvoiceId != Guid.Empty).Select(child => InvoiceHelper.GetById(child.InvoiceId))
+                        .Where(childInvoice => childInvoice != null && (childInvoice.Status == InvoiceStatus.Sent || childInvoice.Status == InvoiceStatus.Open)));
                 }
             }
 
