@@ -202,8 +202,8 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
                         // Uses the company name when present, otherwise "first last", both
                         // trimmed.
                         string name = string.IsNullOrEmpty(acc.CompanyName) ? string.Format("{0} {1}", acc.FirstName.Trim(), acc.LastName.Trim()) : acc.CompanyName.Trim();
-                        // Add throws if the details already hold a "Name" key.
-                        resultItem.CustomerDetails.Add("Name", name);
+                        // Any "Name" detail already in the details is overwritten.
+                        resultItem.CustomerDetails["Name"] = name;
                     }
                 }
             }
