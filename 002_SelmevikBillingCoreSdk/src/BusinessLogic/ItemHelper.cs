@@ -357,9 +357,9 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic {
 
                     itemRepository.Save(itemData);
 
-                    // Translations are built from positions. Counter type i and range j of the
-                    // business object are paired with the entries at the same positions in
-                    // itemData, so both lists must be in the same order.
+                    // Translations are built by matching counter types and ranges of the
+                    // business object to the entries in itemData by id, or in order among the new
+                    // ones when new. Entries without a match get no translations.
                     IEnumerable<InternationalData> newInternationals = GetInternationalDatas(item, itemData);
 
                     // Delete international datas that are not present any more
@@ -570,17 +570,25 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic {
             }
             if (item.CounterTypes != null)
             {
+                // Counter types without an id were added to itemData after those kept by id, in
+                // the business object's order.
+                var newCounterTypeDatas = itemData.CounterTypes.Where(c => !item.CounterTypes.Any(counterType => counterType.Id == c.Id)).ToList();
                 for (int i = 0; i < item.CounterTypes.Count; i++)
                 {
-                    // The index is copied so that each lambda, evaluated later when AddRange
-                    // enumerates it, uses this iteration's value.
+                    // The matching entity is held in a local so that each lambda, evaluated
+                    // later when AddRange enumerates it, uses this iteration's value.
                     int typeIndex = i;
+                    CounterType counterType = item.CounterTypes[typeIndex];
+                    CounterTypeData counterTypeData = counterType.Id != Guid.Empty
+                        ? itemData.CounterTypes.FirstOrDefault(c => c.Id == counterType.Id)
+                        : newCounterTypeDatas.ElementAtOrDefault(item.CounterTypes.Take(i).Count(c => c.Id == Guid.Empty));
+                    if (counterTypeData == null) continue;
 
                     if (item.CounterTypes[i].MultilanguageNames != null)
                     {
                         multilanguageDatas.AddRange(
                             item.CounterTypes[i].MultilanguageNames.Select(name =>
-                                GetInternationalData("CounterType.Name", itemData.CounterTypes[typeIndex].Id, name.Value, name.Key)
+                                GetInternationalData("CounterType.Name", counterTypeData.Id, name.Value, name.Key)
                             )
                         );
                     }
@@ -589,7 +597,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic {
                     {
                         multilanguageDatas.AddRange(
                             item.CounterTypes[i].MultilanguageDescriptions.Select(description =>
-                                GetInternationalData("CounterType.Description", itemData.CounterTypes[typeIndex].Id, description.Value, description.Key)
+                                GetInternationalData("CounterType.Description", counterTypeData.Id, description.Value, description.Key)
                             )
                         );
                     }
@@ -598,7 +606,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic {
                     {
                         multilanguageDatas.AddRange(
                             item.CounterTypes[i].MultilanguageUnitNames.Select(unitName =>
-                                GetInternationalData("CounterType.UnitName", itemData.CounterTypes[typeIndex].Id, unitName.Value, unitName.Key)
+                                GetInternationalData("CounterType.UnitName", counterTypeData.Id, unitName.Value, unitName.Key)
                             )
                         );
                     }
@@ -610,11 +618,17 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic {
                             if (item.CounterTypes[i].Ranges[j].MultilanguageNames != null)
                             {
                                 // The range index is copied for the same reason. The range is
-                                // looked up in itemData by position, not by id.
+                                // looked up in itemData by id, or among the new ranges when new.
                                 int rangeIndex = j;
+                                CounterRange range = item.CounterTypes[i].Ranges[rangeIndex];
+                                CounterRangeData rangeData = range.Id != Guid.Empty
+                                    ? counterTypeData.Ranges.FirstOrDefault(r => r.Id == range.Id)
+                                    : counterTypeData.Ranges.Where(r => !counterType.Ranges.Any(counterRange => counterRange.Id == r.Id))
+                                        .ElementAtOrDefault(counterType.Ranges.Take(j).Count(r => r.Id == Guid.Empty));
+                                if (rangeData == null) continue;
                                 multilanguageDatas.AddRange(
                                     item.CounterTypes[i].Ranges[j].MultilanguageNames.Select(name =>
-                                        GetInternationalData("CounterRange.Name", itemData.CounterTypes[typeIndex].Ranges[rangeIndex].Id, name.Value, name.Key)
+                                        GetInternationalData("CounterRange.Name", rangeData.Id, name.Value, name.Key)
                                     )
                                 );
                             }
