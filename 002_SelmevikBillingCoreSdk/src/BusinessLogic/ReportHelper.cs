@@ -48,14 +48,15 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
             // This flag records whether this call created the execution context, so only that
             // context is disposed in the finally block.
             bool isContextCreated = false;
+            ITransaction transaction = null;
+            bool transactionStartedByThisMethod = false;
             try
             {
                 isContextCreated = ExecutionContextHelper.PrepareContext();
 
-                bool transactionStartedByThisMethod;
                 // An existing outer transaction is reused; transactionStartedByThisMethod tells
                 // whether this call owns it and may commit it.
-                ITransaction transaction = Selmevik.Common.ExecutionContext.Current.Extension<DbManager>().GetTransaction(true, out transactionStartedByThisMethod);
+                transaction = Selmevik.Common.ExecutionContext.Current.Extension<DbManager>().GetTransaction(true, out transactionStartedByThisMethod);
 
                 using (ReportRepository repository = new ReportRepository())
                 {
@@ -97,6 +98,15 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
             }
             catch (Exception ex)
             {
+                if (transaction != null && transactionStartedByThisMethod)
+                {
+                    if (transaction.IsActive)
+                    {
+                        transaction.Rollback();
+                    }
+                    transaction.Dispose();
+                }
+
                 // The exception policy decides whether to rethrow; if it does not, the method
                 // returns null instead of a report.
                 bool shouldRethrow = Microsoft.Practices.EnterpriseLibrary.ExceptionHandling.ExceptionPolicy.HandleException(ex, "SDK Policy");
