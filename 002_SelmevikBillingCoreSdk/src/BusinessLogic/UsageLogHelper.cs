@@ -90,7 +90,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
             }
             catch (Exception ex)
             {
-                // When the policy swallows the error, the logs saved so far are returned and
+                // When the policy swallows the error, an empty list is returned and
                 // nothing is committed here.
                 bool rethrow = ExceptionPolicy.HandleException(ex, "SDK Policy");
 
@@ -98,6 +98,8 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
                 {
                     throw;
                 }
+
+                logs.Clear();
             }
             finally
             {
