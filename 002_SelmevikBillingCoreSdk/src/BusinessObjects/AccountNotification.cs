@@ -27,7 +27,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessObjects
 				adata.Type = this.Type;
 				adata.TimeStamp = this.TimeStamp;
 
-				adata.Account = new AccountDetailsData { AccountId = this.Account.AccountId };
+				adata.Account = this.Account == null ? null : new AccountDetailsData { AccountId = this.Account.AccountId };
 
 				return adata;
 			}
@@ -56,7 +56,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessObjects
 				dataObject.Type = this.Type;
 				dataObject.TimeStamp = this.TimeStamp;
 
-				((AccountNotificationData)dataObject).Account = new AccountDetailsData { AccountId = this.Account.AccountId };
+				((AccountNotificationData)dataObject).Account = this.Account == null ? null : new AccountDetailsData { AccountId = this.Account.AccountId };
 			}
 		}
 	}
