@@ -134,15 +134,15 @@ namespace Selmevik.Billing.Core.Sdk.BusinessObjects
 
             BulkSendStatusData tempBulkSendStatusData;
 
-            // Throws when BulkSendStatuses has been set to null, unlike the getter, which allows
-            // null.
-            foreach (BulkSendStatus bulkSendStatus in this.BulkSendStatuses)
-            {
-                tempBulkSendStatusData = new BulkSendStatusData();
-                bulkSendStatus.UpdateDataObject(tempBulkSendStatusData);
-                tempBulkSendStatusData.BulkSendJob = dataObject;
-                dataObject.BulkSendStatuses.Add(tempBulkSendStatusData);
-            }
+            // A null BulkSendStatuses is allowed here, as in the getter.
+            if (this.BulkSendStatuses != null)
+                foreach (BulkSendStatus bulkSendStatus in this.BulkSendStatuses)
+                {
+                    tempBulkSendStatusData = new BulkSendStatusData();
+                    bulkSendStatus.UpdateDataObject(tempBulkSendStatusData);
+                    tempBulkSendStatusData.BulkSendJob = dataObject;
+                    dataObject.BulkSendStatuses.Add(tempBulkSendStatusData);
+                }
         }
     }
 }
