@@ -78,8 +78,9 @@ namespace Selmevik.Billing.Core.Sdk.BusinessObjects
             // The relationship is private on the entity, but setting this property will create
             // the entire chain.
             //
-            dataObject.CampaignDiscount = this.CampaignDiscount.DataObject;
-            // CampaignDiscount must be non-null here, or the line above throws.
+            if (dataObject.CampaignDiscount == null)
+                dataObject.CampaignDiscount = this.CampaignDiscount.DataObject;
+            // CampaignDiscount must be non-null when the entity has no parent yet, or the line above throws.
             dataObject.CampaignConditionHandler = this.CampaignConditionHandler;
             
             // Existing parameter rows are cleared and fresh ones added. The old ones lose their
