@@ -111,12 +111,14 @@ namespace Selmevik.Billing.Core.Sdk.BusinessObjects
         /// </summary>
         public void RecalculateDates()
         {
-            // Recurring holidays move to the current year, keeping month, day and time. A Feb 29
-            // date throws in a year that is not a leap year.
+            // Recurring holidays move so the start falls in the current year; both dates shift by
+            // the same number of years, keeping month, day and time. A Feb 29 date becomes Feb 28
+            // in a year that is not a leap year.
             if (Recurring)
             {
-                StartDate = new DateTime(DateTime.Now.Year, StartDate.Month, StartDate.Day, StartDate.Hour, StartDate.Minute, StartDate.Second);
-                EndDate = new DateTime(DateTime.Now.Year, EndDate.Month, EndDate.Day, EndDate.Hour, EndDate.Minute, EndDate.Second);
+                var yearShift = DateTime.Now.Year - StartDate.Year;
+                StartDate = StartDate.AddYears(yearShift);
+                EndDate = EndDate.AddYears(yearShift);
             }
 
             // The end moves one day later for each excluded weekday in the range. Because EndDate
