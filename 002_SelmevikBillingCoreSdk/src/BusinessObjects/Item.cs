@@ -231,6 +231,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessObjects
         {
             dataObject.LastChangeTime = DateTime.Now;
             dataObject.Category = Category;
+            dataObject.Deleted = Deleted;
             dataObject.ArticleNumber = ArticleNumber;
             dataObject.Recurring = Recurring;
             dataObject.ReProvision = ReProvision;
