@@ -350,8 +350,8 @@ namespace Selmevik.Billing.Core.Sdk.BusinessObjects
         }
 
         /// <summary>
-        /// Writes this order onto an existing entity. Subtotal, the tax totals, names and rates are
-        /// not written, so stored values remain.
+        /// Writes this order onto an existing entity. The tax rates are not written, so stored
+        /// values remain.
         /// </summary>
         public void UpdateDataObject(OrderData dataObject)
         {
@@ -386,6 +386,11 @@ namespace Selmevik.Billing.Core.Sdk.BusinessObjects
             dataObject.ResellerId = ResellerId;
             dataObject.Status = (int)Status;
             dataObject.Total = Total;
+            dataObject.Subtotal = Subtotal;
+            dataObject.Tax1Total = Tax1Total;
+            dataObject.Tax1Name = Tax1Name;
+            dataObject.Tax2Total = Tax2Total;
+            dataObject.Tax2Name = Tax2Name;
             dataObject.Number = Number;
             dataObject.Currency = Currency;
             dataObject.CustomerLegalNumber = CustomerLegalNumber;
