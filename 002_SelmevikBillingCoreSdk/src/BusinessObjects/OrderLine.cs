@@ -87,7 +87,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessObjects
         {
             get
             {
-                // Id, OrderId and ProrateCoeficient are not copied into the new data object.
+                // Id and OrderId are not copied into the new data object.
                 var orderLineData = new OrderLineData
                 {
                     Description = this.Description,
@@ -99,7 +99,8 @@ namespace Selmevik.Billing.Core.Sdk.BusinessObjects
                     ItemNumber = this.ItemNumber,
                     Price = this.Price,
                     Quantity = this.Quantity,
-                    SubscriptionId = this.SubscriptionId
+                    SubscriptionId = this.SubscriptionId,
+                    ProrateCoeficient = this.ProrateCoeficient
                 };
                 orderLineData.CustomAttributes = new List<OrderLineCustomAttributeData>();
                 if (this.CustomAttributes != null)
