@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Runtime.Serialization;
 using Selmevik.Billing.Core.DataLayer.Entities;
 
@@ -219,9 +220,9 @@ namespace Selmevik.Billing.Core.Sdk.BusinessObjects
             {
                 foreach (var parameter in reportParameters)
                 {
-                    // The value is cast to string, so a non-string value such as a boxed number
-                    // throws InvalidCastException here rather than being converted.
-                    var parameterData = new ReportParameterData { Name = parameter.Key, Value = (string)parameter.Value, Report = reportData, ParameterType = parameterType };
+                    // The value is converted to its invariant-culture string form, so a non-string value
+                    // such as a boxed number is stored as text; a null value stays null.
+                    var parameterData = new ReportParameterData { Name = parameter.Key, Value = parameter.Value == null ? null : Convert.ToString(parameter.Value, CultureInfo.InvariantCulture), Report = reportData, ParameterType = parameterType };
                     reportData.Parameters.Add(parameterData);
                 }
             }
