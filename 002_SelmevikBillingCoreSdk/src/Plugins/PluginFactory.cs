@@ -80,9 +80,10 @@ namespace Selmevik.Billing.Core.Sdk.Plugins
 
                     foreach (PluginData pluginData in enabledPlugins)
                     {
-                        // Dictionary.Add throws on a duplicate name, whether between plugins or
-                        // between a plugin and a workflow, and that aborts the whole lookup.
-                        pluginsInfo.Add(pluginData.Name, pluginData.FullClassName);
+                        // On a duplicate name, whether between plugins or between a plugin and a
+                        // workflow, the first entry is kept and later ones are skipped.
+                        if (!pluginsInfo.ContainsKey(pluginData.Name))
+                            pluginsInfo.Add(pluginData.Name, pluginData.FullClassName);
                     }
 
                     IList<WorkflowData> customActionWorkflowPlugins = session.CreateCriteria(typeof(WorkflowData))
@@ -90,7 +91,7 @@ namespace Selmevik.Billing.Core.Sdk.Plugins
 
                     foreach (WorkflowData customActionWorkflow in customActionWorkflowPlugins)
                     {
-                        if (!String.IsNullOrEmpty(customActionWorkflow.CustomActionFullClassName))
+                        if (!String.IsNullOrEmpty(customActionWorkflow.CustomActionFullClassName) && !pluginsInfo.ContainsKey(customActionWorkflow.Name))
                             pluginsInfo.Add(customActionWorkflow.Name, customActionWorkflow.CustomActionFullClassName);
                     }
 
