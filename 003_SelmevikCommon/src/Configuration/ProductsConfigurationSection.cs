@@ -116,7 +116,7 @@ namespace Selmevik.Common.Configuration
 
         public void Remove(Product product)
         {
-            BaseRemove(product);
+            BaseRemove(GetElementKey(product));
         }
     }
 
@@ -390,7 +390,7 @@ namespace Selmevik.Common.Configuration
 
         public void Remove(CustomAttribute customAttribute)
         {
-            BaseRemove(customAttribute);
+            BaseRemove(GetElementKey(customAttribute));
         }
         
         #endregion Overrides        
