@@ -20,7 +20,14 @@ namespace Selmevik.Common
                 return new CultureInfo("sv-SE");
             }
             // Only the first, preferred language is used.
-            return new System.Globalization.CultureInfo(userLanguages[0]);
+            try
+            {
+                return new System.Globalization.CultureInfo(userLanguages[0].Split(';')[0].Trim());
+            }
+            catch (ArgumentException)
+            {
+                return new CultureInfo("sv-SE");
+            }
         }
 
         public static CultureInfo CreateCulture(String language)
