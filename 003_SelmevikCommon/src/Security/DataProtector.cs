@@ -105,10 +105,9 @@ namespace Selmevik.Common.Security
         {
             int totalKeyLength = cipherByte.Length * 8;
 
-            // 256-byte blocks fit a 2048-bit certificate only; other key sizes split the data at
-            // the wrong places.
-            byte[] encKey = new byte[256];
-            byte[] encIV = new byte[256];
+            // Each RSA block is as long as the certificate's key size in bytes.
+            byte[] encKey = new byte[rsaDataProtector.cert.PrivateKey.KeySize / 8];
+            byte[] encIV = new byte[rsaDataProtector.cert.PrivateKey.KeySize / 8];
             byte[] encText = new byte[cipherByte.Length - encKey.Length - encIV.Length];
 
             Buffer.BlockCopy(cipherByte, 0, encKey, 0, encKey.Length);
