@@ -21,12 +21,12 @@ namespace Selmevik.Common
         }
 
         /// <summary>
-        /// Any non-string value, null included, is invalid. IsMatch succeeds on a match anywhere in
+        /// Any non-null value that is not a string is invalid. IsMatch succeeds on a match anywhere in
         /// the string unless the named pattern carries its own anchors.
         /// </summary>
         public override bool IsValid(object value)
         {
-            if (!(value is string))
+            if (value != null && !(value is string))
                 return false;
 
             // Delegating to the RequiredAttribute is ASP.NET MVC behavior
