@@ -17,6 +17,16 @@ namespace Selmevik.Common
             base.OnActionExecuting(filterContext);
         }
 
+        public override void OnActionExecuted(ActionExecutedContext filterContext)
+        {
+            if (filterContext.Exception != null && !filterContext.ExceptionHandled && ExecutionContext.Current != null)
+            {
+                // No result executes after an unhandled action exception, so release the context here.
+                ExecutionContext.Current.Dispose();
+            }
+            base.OnActionExecuted(filterContext);
+        }
+
         public override void OnResultExecuted(ResultExecutedContext filterContext)
         {
             if (ExecutionContext.Current != null)
