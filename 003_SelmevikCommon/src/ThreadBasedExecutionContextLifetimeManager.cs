@@ -17,24 +17,27 @@ namespace Selmevik.Common
         public ExecutionContext GetCurrentExecutionContext()
         {
             ExecutionContext ec;
-            if (!threadExecutionContext.TryGetValue(Thread.CurrentThread.ManagedThreadId, out ec))
-                ec = null;
+            lock (threadExecutionContextLock)
+            {
+                if (!threadExecutionContext.TryGetValue(Thread.CurrentThread.ManagedThreadId, out ec))
+                    ec = null;
+            }
             return ec;
         }
 
         public void SetCurrentExecutionContext(ExecutionContext executionContext)
         {            
             ExecutionContext ec;
-            if (!threadExecutionContext.TryGetValue(Thread.CurrentThread.ManagedThreadId, out ec))
+            lock (threadExecutionContextLock)
             {
-                lock (threadExecutionContextLock)
+                if (!threadExecutionContext.TryGetValue(Thread.CurrentThread.ManagedThreadId, out ec))
                 {
                     threadExecutionContext[Thread.CurrentThread.ManagedThreadId] = executionContext;
                 }
-            }
-            else
-            {
-                throw new InvalidOperationException("Execution context already exist");
+                else
+                {
+                    throw new InvalidOperationException("Execution context already exist");
+                }
             }
         }
 
