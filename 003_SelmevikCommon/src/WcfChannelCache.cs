@@ -72,6 +72,7 @@ namespace Selmevik.Common
                 {
                     // Closes the channel that was opened for a different delegated user.
                     ExecutionContext.Current.Extension<WcfChannelManager<T>>().Dispose();
+                    ExecutionContext.Current.Extension<WcfChannelManager<T>>().OpenChannel(useIdentityDelegation);
                 }
             }
             else
