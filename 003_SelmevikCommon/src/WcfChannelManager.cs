@@ -87,6 +87,7 @@ namespace Selmevik.Common
             // When delegation is off, the token passed here is null.
             SecurityToken serializedToken = new WcfTokenProvider().GetTokenForCallerToken<T>(token, channelFactory);
             service = ChannelFactoryOperations.CreateChannelWithIssuedToken<T>(channelFactory, serializedToken);
+            disposed = false;
 
             return service;
         }
