@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Selmevik.Billing.Core.DataLayer.Entities;
 using Selmevik.Billing.Core.Sdk.BusinessLogic;
 using Selmevik.Billing.Core.Sdk.BusinessObjects;
@@ -27,7 +28,10 @@ namespace Selmevik.Tests.Sdk
             {
                 ArticleNumber = "art-" + unique, Category = "Hosting", Recurring = true, RenewalPeriod = 1, RenewalPeriodUnit = "Month",
                 MultilanguageNames = new Dictionary<Guid, string> { { english, "Hosting " + unique }, { finnish, "Palvelin " + unique } },
-                Prices = new List<ItemPrice> { new ItemPrice("Monthly", 9.90m) { CurrencyId = currency.Id } }
+                Prices = new List<ItemPrice> { new ItemPrice("Monthly", 9.90m) { CurrencyId = currency.Id } },
+                CounterTypes = new List<CounterType> { new CounterType { CounterId = "disk", UnitValue = 1m,
+                    MultilanguageNames = new Dictionary<Guid, string> { { english, "Disk" } },
+                    Ranges = new List<CounterRange> { new CounterRange { UpperMargin = 10m, MultilanguageNames = new Dictionary<Guid, string> { { english, "Small" } } } } } }
             };
 
             Item created = TestSupport.InSdkContext(() => ItemHelper.CreateItem(item, new Account { DefaultLanguageId = english }));
@@ -48,6 +52,8 @@ namespace Selmevik.Tests.Sdk
             created.ArticleNumber = "renamed-" + unique;
             created.MultilanguageNames[english] = "Renamed " + unique;
             created.Prices[0].Value = 12m;
+            // A new counter type put before the stored one keeps each one's texts on its own id.
+            created.CounterTypes.Insert(0, new CounterType { CounterId = "cpu", UnitValue = 1m, MultilanguageNames = new Dictionary<Guid, string> { { english, "Cpu" } } });
             TestSupport.InSdkContext(() => ItemHelper.UpdateItem(created));
 
             Item updated = TestSupport.InSdkContext(() => ItemHelper.GetItemByIdWithInternationals(created.Id, english));
@@ -55,6 +61,8 @@ namespace Selmevik.Tests.Sdk
             Assert.Equal("renamed-" + unique, updated.ArticleNumber);
             Assert.Equal(12m, Assert.Single(updated.Prices).Value);
             Assert.Equal("Palvelin " + unique, updated.MultilanguageNames[finnish]);
+            Assert.Equal(new[] { "Cpu", "Disk" }, updated.CounterTypes.OrderBy(c => c.CounterId).Select(c => c.MultilanguageNames[english]));
+            Assert.Equal("Small", updated.CounterTypes.Single(c => c.CounterId == "disk").Ranges.Single().MultilanguageNames[english]);
         }
 
         [Fact]
