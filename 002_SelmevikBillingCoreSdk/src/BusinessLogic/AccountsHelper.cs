@@ -79,6 +79,8 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
                 throw new ArgumentException("ReceiveInvoiceVia does not fall into the expected range.", "accountDetails");
             }
 
+            bool ownedTransaction = false;
+            ITransaction myTransaction = null;
             try
             {
                 // PrepareContext reports whether this call created the execution context; only
@@ -86,10 +88,9 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
                 // context alive.
                 contextCreated = ExecutionContextHelper.PrepareContext();
 
-                bool ownedTransaction;
                 // When a transaction already exists the caller owns it, and this method must not
                 // commit it; only a transaction started here is committed.
-                ITransaction myTransaction = ExecutionContext.Current.Extension<DbManager>().GetTransaction(true, out ownedTransaction);
+                myTransaction = ExecutionContext.Current.Extension<DbManager>().GetTransaction(true, out ownedTransaction);
 
                 using (AccountRepository accountRepository = new AccountRepository())
                 using (CurrencyRepository currencyRepository = new CurrencyRepository())
@@ -127,6 +128,11 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
             }
             finally
             {
+                // A transaction started here that did not commit is rolled back.
+                if (ownedTransaction && myTransaction.IsActive)
+                {
+                    myTransaction.Rollback();
+                }
                 if (contextCreated)
                 {
                     ExecutionContext.Current.Dispose();

@@ -68,14 +68,15 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
         public static AutocreditRequest Save(AutocreditRequest request)
         {
             bool cleanupContext = false;
+            bool autoCommit = false;
+            NHibernate.ITransaction transaction = null;
             try
             {
                 // True only when this call created the execution context, so only then is it
                 // disposed in the finally block; a context owned by a caller stays alive.
                 cleanupContext = ExecutionContextHelper.PrepareContext();
 
-                bool autoCommit;
-                NHibernate.ITransaction transaction = Selmevik.Common.ExecutionContext.Current.Extension<DbManager>().GetTransaction(true, out autoCommit);
+                transaction = Selmevik.Common.ExecutionContext.Current.Extension<DbManager>().GetTransaction(true, out autoCommit);
                 using (AutocreditRequestRepository autocreditRequestRepository = new AutocreditRequestRepository())
                 {
                     // A request whose id is not found is saved as a new row.
@@ -96,6 +97,10 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
             }
             catch (Exception ex)
             {
+                if (autoCommit && transaction.IsActive)
+                {
+                    transaction.Rollback();
+                }
                 bool rethrow = ExceptionPolicy.HandleException(ex, "SDK Policy");
                 if (rethrow)
                 {

@@ -39,10 +39,11 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
             // The increment reaches the database only when a transaction commits it; a
             // transaction of an outer caller is left for that caller to commit.
             bool disposeExecutionContext = ExecutionContextHelper.PrepareContext();
+            bool weStartedTransaction = false;
+            ITransaction transaction = null;
             try
             {
-                bool weStartedTransaction;
-                ITransaction transaction = ExecutionContext.Current.Extension<DbManager>().GetTransaction(true, out weStartedTransaction);
+                transaction = ExecutionContext.Current.Extension<DbManager>().GetTransaction(true, out weStartedTransaction);
 			using (var repository = new SequenceCounterRepository())
 			{
 				var counter = repository.GetByResellerAndType(resellerId, counterType);
@@ -62,6 +63,11 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
             }
             finally
             {
+                // A transaction begun here that did not commit is rolled back.
+                if (weStartedTransaction && transaction.IsActive)
+                {
+                    transaction.Rollback();
+                }
                 if (disposeExecutionContext)
                 {
                     ExecutionContext.Current.Dispose();

@@ -32,15 +32,16 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic {
             // Set to true only when this call created the execution context, so that only this
             // call disposes it in the finally block.
             bool disposeExecutionContext = false;
+            bool weStartedTransaction = false;
+            ITransaction transaction = null;
             try {
                 disposeExecutionContext = ExecutionContextHelper.PrepareContext();
 
-                bool weStartedTransaction;
                 Selmevik.Billing.Core.DataLayer.Entities.ItemData itemData;
 
                 // The transaction may belong to an outer caller. It is committed below only when
                 // this call started it; otherwise the caller decides when to commit.
-                ITransaction transaction = ExecutionContext.Current.Extension<DbManager>().GetTransaction(true, out weStartedTransaction);
+                transaction = ExecutionContext.Current.Extension<DbManager>().GetTransaction(true, out weStartedTransaction);
                 using (CurrencyRepository currencyRepository = new CurrencyRepository())
                 using (InternationalRepository internationalRepository = new InternationalRepository())
                 using (ItemRepository itemRepository = new ItemRepository()) {
@@ -136,6 +137,9 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic {
                     return GetItemByIdWithInternationals(itemData.Id, account.DefaultLanguageId);
                 }
             } catch (Exception ex) {
+                if (weStartedTransaction && transaction.IsActive) {
+                    transaction.Rollback();
+                }
                 // When the "SDK Policy" swallows the exception, callers get null instead of an
                 // exception.
                 bool shouldThrow = ExceptionPolicy.HandleException(ex, "SDK Policy");
@@ -156,13 +160,13 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic {
         public static void UpdateItem(Item item)
         {
             bool disposeExecutionContext = false;
+            bool weStartedTransaction = false;
+            ITransaction transaction = null;
             try
             {
                 disposeExecutionContext = ExecutionContextHelper.PrepareContext();
 
-                bool weStartedTransaction;
-
-                ITransaction transaction = ExecutionContext.Current.Extension<DbManager>().GetTransaction(true, out weStartedTransaction);
+                transaction = ExecutionContext.Current.Extension<DbManager>().GetTransaction(true, out weStartedTransaction);
                 using (CurrencyRepository currencyRepository = new CurrencyRepository())
                 using (InternationalRepository internationalRepository = new InternationalRepository())
                 using (ItemRepository itemRepository = new ItemRepository())
@@ -405,6 +409,9 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic {
                 }
 			}
 			catch (Exception ex) {
+				if (weStartedTransaction && transaction.IsActive) {
+					transaction.Rollback();
+				}
 				// A handled exception that the policy does not rethrow is swallowed, and the
 				// update returns without notice.
 				if (ExceptionPolicy.HandleException(ex, "SDK Policy")) throw;

@@ -1067,12 +1067,13 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
         public static Subscription UpdateSubscription(Subscription subscription)
         {
             bool newContextScopeCreated = false;
+            bool newDatabaseTransactionCreated = false;
+            ITransaction transaction = null;
             try
             {
                 newContextScopeCreated = ExecutionContextHelper.PrepareContext();
-                bool newDatabaseTransactionCreated;
 
-                ITransaction transaction = ExecutionContext.Current.Extension<DbManager>().GetTransaction(true, out newDatabaseTransactionCreated);
+                transaction = ExecutionContext.Current.Extension<DbManager>().GetTransaction(true, out newDatabaseTransactionCreated);
 
                 using (SubscriptionRepository subscriptionRepository = new SubscriptionRepository())
                 using (ItemRepository itemRepository = new ItemRepository())
@@ -1159,6 +1160,10 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
             }
             catch (Exception ex)
             {
+                if (newDatabaseTransactionCreated && transaction.IsActive)
+                {
+                    transaction.Rollback();
+                }
                 bool rethrow = ExceptionPolicy.HandleException(ex, "SDK Policy");
                 if (rethrow)
                 {

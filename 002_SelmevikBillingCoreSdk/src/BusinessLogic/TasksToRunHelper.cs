@@ -270,16 +270,17 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
             int cnt = 0;
 
             bool prepared = false;
+            bool tranStarted = false;
+            NHibernate.ITransaction transaction = null;
             try
             {
                 // The execution context is disposed in finally only if this call created it, so a
                 // caller's context stays open.
                 prepared = ExecutionContextHelper.PrepareContext();
-                bool tranStarted;
 
                 // When a transaction already exists, tranStarted is false and committing is left
                 // to whoever started it.
-                var transaction =
+                transaction =
                     Selmevik.Common.ExecutionContext.Current.Extension<Selmevik.Billing.Core.DataLayer.DbManager>()
                         .GetTransaction(true, out tranStarted);
 
@@ -317,6 +318,10 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
             }
             catch (Exception ex)
             {
+                if (tranStarted && transaction.IsActive)
+                {
+                    transaction.Rollback();
+                }
                 bool rethrow = ExceptionPolicy.HandleException(ex, "SDK Policy");
                 if (rethrow)
                 {
@@ -342,12 +347,13 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
             int cnt = 0;
 
             bool prepared = false;
+            bool tranStarted = false;
+            NHibernate.ITransaction transaction = null;
             try
             {
                 prepared = ExecutionContextHelper.PrepareContext();
-                bool tranStarted;
 
-                var transaction =
+                transaction =
                     Selmevik.Common.ExecutionContext.Current.Extension<Selmevik.Billing.Core.DataLayer.DbManager>()
                         .GetTransaction(true, out tranStarted);
 
@@ -379,6 +385,10 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
             }
             catch (Exception ex)
             {
+                if (tranStarted && transaction.IsActive)
+                {
+                    transaction.Rollback();
+                }
                 bool rethrow = ExceptionPolicy.HandleException(ex, "SDK Policy");
                 if (rethrow)
                 {

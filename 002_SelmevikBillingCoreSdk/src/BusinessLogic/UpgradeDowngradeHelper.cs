@@ -290,10 +290,11 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
         private static void InTransaction(Action change)
         {
             bool disposeExecutionContext = ExecutionContextHelper.PrepareContext();
+            bool weStartedTransaction = false;
+            ITransaction transaction = null;
             try
             {
-                bool weStartedTransaction;
-                ITransaction transaction = ExecutionContext.Current.Extension<DbManager>().GetTransaction(true, out weStartedTransaction);
+                transaction = ExecutionContext.Current.Extension<DbManager>().GetTransaction(true, out weStartedTransaction);
                 change();
                 if (weStartedTransaction)
                 {
@@ -302,6 +303,11 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
             }
             finally
             {
+                // A transaction begun here that did not commit is rolled back.
+                if (weStartedTransaction && transaction.IsActive)
+                {
+                    transaction.Rollback();
+                }
                 if (disposeExecutionContext)
                 {
                     ExecutionContext.Current.Dispose();

@@ -30,6 +30,8 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
             }
 
             bool createdContext = false;
+            bool needCommit = false;
+            NHibernate.ITransaction transaction = null;
 
             try
             {
@@ -37,9 +39,9 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
 
                 // Reuses an open transaction when there is one; needCommit tells whether this call
                 // owns it and must commit.
-                var transaction =
+                transaction =
                     ExecutionContext.Current.Extension<DbManager>()
-                    .GetTransaction(true, out var needCommit);
+                    .GetTransaction(true, out needCommit);
 
                 using (var logRepository = new UsageLogRepository())
                 {
@@ -90,6 +92,11 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
             }
             catch (Exception ex)
             {
+                if (needCommit && transaction.IsActive)
+                {
+                    transaction.Rollback();
+                }
+
                 // When the policy swallows the error, an empty list is returned and
                 // nothing is committed here.
                 bool rethrow = ExceptionPolicy.HandleException(ex, "SDK Policy");
