@@ -10,7 +10,7 @@ namespace Selmevik.Tests.Sdk
 {
     /// <summary>
     /// S10: autocredit requests for the open invoice of a subscription and, on termination, of the
-    /// subscription that renewed it.
+    /// subscription that renewed it, but not for the paid invoice of one that upgraded it.
     /// </summary>
     public class AutocreditTests
     {
@@ -23,9 +23,11 @@ namespace Selmevik.Tests.Sdk
             var item = new ItemData("Disk", "Hosting") { ArticleNumber = friendlyId, AutoCredit = true };
             var own = new InvoiceData { ReferenceNumber = friendlyId + "-1", CustomerId = customerId, Status = (int)InvoiceStatus.Sent };
             var renewed = new InvoiceData { ReferenceNumber = friendlyId + "-2", CustomerId = customerId, Status = (int)InvoiceStatus.Open };
+            var paid = new InvoiceData { ReferenceNumber = friendlyId + "-3", CustomerId = customerId, Status = (int)InvoiceStatus.Closed };
             var current = new SubscriptionData("Disk", "OK", "Hosting") { FriendlyId = friendlyId, CustomerId = customerId, Item = item, Invoice = own, ProvisioningStatus = "PROVISIONED" };
-            Database.Save(item, own, renewed, current);
-            Database.Save(new SubscriptionData("Disk", "Renewal", "Hosting") { FriendlyId = friendlyId, CustomerId = customerId, Item = item, Invoice = renewed, OldSubscription = current.Id });
+            Database.Save(item, own, renewed, paid, current);
+            Database.Save(new SubscriptionData("Disk", "Renewal", "Hosting") { FriendlyId = friendlyId, CustomerId = customerId, Item = item, Invoice = renewed, OldSubscription = current.Id },
+                new SubscriptionData("Disk", "Upgrade", "Hosting") { FriendlyId = friendlyId, CustomerId = customerId, Item = item, Invoice = paid, OldSubscription = current.Id });
 
             TestSupport.InSdkContext(() =>
             {
@@ -46,6 +48,8 @@ namespace Selmevik.Tests.Sdk
                     Assert.Equal(new object[] { AutocreditRequest.StatusPending, customerId }, new object[] { request.Status, request.Customer });
                 }
 
+                // The paid invoice of the upgrade is not credited.
+                Assert.Null(AutocreditHelper.GetAutocreditRequestByInvoice(paid.Id));
                 Assert.Equal(2, AutocreditHelper.ListRequestsByStatus(AutocreditRequest.StatusPending).Count(r => r.Customer == customerId));
             });
         }
