@@ -116,6 +116,16 @@ namespace Selmevik.Tests.Sdk
             var task = new ScheduledTask { SkipWeekend = true, SkipHolidays = true };
             Assert.Equal(new DateTime(2037, 10, 13, 10, 0, 0), SchedulerApi.GetNextWorkingDay(task, new DateTime(2037, 10, 10, 10, 0, 0)));
             Assert.Equal(new DateTime(2037, 10, 10, 10, 0, 0), SchedulerApi.GetNextWorkingDay(new ScheduledTask(), new DateTime(2037, 10, 10, 10, 0, 0)));
+
+            // A recurring holiday moves to this year whole: over New Year it ends in the next
+            // year, and 29 February is the 28th in a year that is not a leap year.
+            int year = DateTime.Now.Year;
+            var newYear = new Holiday { StartDate = new DateTime(2020, 12, 31), EndDate = new DateTime(2021, 1, 1), Recurring = true };
+            var leapDay = new Holiday { StartDate = new DateTime(2024, 2, 29), EndDate = new DateTime(2024, 2, 29, 23, 0, 0), Recurring = true };
+            newYear.RecalculateDates();
+            leapDay.RecalculateDates();
+            Assert.Equal(new[] { new DateTime(year, 12, 31), new DateTime(year + 1, 1, 1) }, new[] { newYear.StartDate, newYear.EndDate });
+            Assert.Equal(new DateTime(year, 2, DateTime.IsLeapYear(year) ? 29 : 28, 23, 0, 0), leapDay.EndDate);
         }
     }
 }
