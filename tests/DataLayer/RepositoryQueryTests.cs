@@ -10,7 +10,7 @@ using Xunit;
 namespace Selmevik.Tests.DataLayer
 {
     /// <summary>
-    /// D2: the repositories' queries, one test per group, each on rows it inserts (Guid-unique
+    /// The repositories' queries, one test per group, each on rows it inserts (Guid-unique
     /// keys) that do and do not match.
     /// </summary>
     public class RepositoryQueryTests

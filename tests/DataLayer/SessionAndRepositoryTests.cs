@@ -9,7 +9,7 @@ using ExecutionContext = Selmevik.Common.ExecutionContext;
 namespace Selmevik.Tests.DataLayer
 {
     /// <summary>
-    /// D1: sessions, transactions and repository CRUD, on a thread of its own so that the
+    /// Sessions, transactions and repository CRUD, on a thread of its own so that the
     /// (thread-bound) execution context is the test's alone.
     /// </summary>
     public class SessionAndRepositoryTests

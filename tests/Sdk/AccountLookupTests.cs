@@ -9,7 +9,7 @@ using Stored = Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S2 look-ups: AccountsHelper through AccountApiProxy and the cached channel of the sample
+    /// Look-ups: AccountsHelper through AccountApiProxy and the cached channel of the sample
     /// configuration's endpoint, against the account service stand-in.
     /// </summary>
     public class AccountLookupTests

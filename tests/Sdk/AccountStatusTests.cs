@@ -10,7 +10,7 @@ using Selmevik.Tests.DataLayer;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S2: account details, termination requests and reactivation through AccountsHelper, on a
+    /// Account details, termination requests and reactivation through AccountsHelper, on a
     /// customer of the account stand-in whose details, currency, main subscription and item are
     /// stored by the test.
     /// </summary>

@@ -17,7 +17,7 @@ using Selmevik.Tests.DataLayer;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S24 authorization: a user of a reseller account in the AccountUser role (a WIF
+    /// Authorization: a user of a reseller account in the AccountUser role (a WIF
     /// ClaimsIdentity), the operations of ISelmevikBillingApi allowed by its default roles, by the
     /// role and login tables, and the objects of the request resolved to their owning accounts.
     /// </summary>

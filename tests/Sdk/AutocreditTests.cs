@@ -9,7 +9,7 @@ using Selmevik.Tests.DataLayer;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S10: autocredit requests for the open invoice of a subscription and, on termination, of the
+    /// Autocredit requests for the open invoice of a subscription and, on termination, of the
     /// subscription that renewed it, but not for the paid invoice of one that upgraded it.
     /// </summary>
     public class AutocreditTests

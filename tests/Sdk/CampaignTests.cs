@@ -8,7 +8,7 @@ using Xunit;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S21: CampaignsHelper saves a campaign with its code, finds it by code and by name, and
+    /// CampaignsHelper saves a campaign with its code, finds it by code and by name, and
     /// saves changes to it.
     /// </summary>
     public class CampaignTests

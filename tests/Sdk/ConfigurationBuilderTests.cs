@@ -8,7 +8,7 @@ using Selmevik.Tests.DataLayer;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S28 configuration builders: application settings by key and plug-in settings by plug-in,
+    /// Configuration builders: application settings by key and plug-in settings by plug-in,
     /// reseller and key, created, read, updated and deleted in the database.
     /// </summary>
     public class ConfigurationBuilderTests

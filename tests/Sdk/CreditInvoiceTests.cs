@@ -11,7 +11,7 @@ using Selmevik.Tests.DataLayer;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S5: a credited invoice made from a stored invoice, its totals against the invoice's own
+    /// A credited invoice made from a stored invoice, its totals against the invoice's own
     /// (InvoiceHelper.CalculateTotals), and invoices credited in full through the billing API.
     /// </summary>
     public class CreditInvoiceTests

@@ -8,7 +8,7 @@ using Selmevik.Tests.DataLayer;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S11: CurrencyHelper reads currencies by id and code, lists them (all or the active ones) and
+    /// CurrencyHelper reads currencies by id and code, lists them (all or the active ones) and
     /// gives an account's default currency.
     /// </summary>
     public class CurrencyTests

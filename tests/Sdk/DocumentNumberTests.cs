@@ -9,7 +9,7 @@ using Selmevik.Tests.DataLayer;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S23: DocumentNumberProvider hands out the next number of each counter of a reseller and
+    /// DocumentNumberProvider hands out the next number of each counter of a reseller and
     /// stores the increment.
     /// </summary>
     public class DocumentNumberTests

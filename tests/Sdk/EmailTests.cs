@@ -16,7 +16,7 @@ using Xunit;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S30: the e-mail client Unity resolves (DefaultEmailClient) sending to the SMTP server of
+    /// The e-mail client Unity resolves (DefaultEmailClient) sending to the SMTP server of
     /// defaultEmailClientConfig, here a listener of the test, and the provisioning module mailing
     /// through it.
     /// </summary>

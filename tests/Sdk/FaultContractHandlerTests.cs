@@ -8,7 +8,7 @@ using Xunit;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S31 fault handler: an exception turned into a FaultException carrying FaultInformation,
+    /// Fault handler: an exception turned into a FaultException carrying FaultInformation,
     /// by the handler as a policy builds it and by the sample configuration's "Service Policy".
     /// </summary>
     public class FaultContractHandlerTests

@@ -12,7 +12,7 @@ using Selmevik.Tests.DataLayer;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S19 search: the global search over the GlobalSearch query (grouped per customer, ranked,
+    /// Search: the global search over the GlobalSearch query (grouped per customer, ranked,
     /// paged) and a search-property criterion added to a query of invoices.
     /// </summary>
     public class GlobalSearchTests

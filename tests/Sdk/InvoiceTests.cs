@@ -45,7 +45,7 @@ namespace Selmevik.Tests.Sdk
     }
 
     /// <summary>
-    /// S4: invoices made for a subscription and from a usage report, taxed through the item's tax
+    /// Invoices made for a subscription and from a usage report, taxed through the item's tax
     /// rule plug-ins; the look-ups, reminders, unpaid invoices and the status change.
     /// </summary>
     public class InvoiceTests

@@ -11,7 +11,7 @@ using Selmevik.Tests.DataLayer;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S7: ItemHelper creates and updates items with their prices and texts, reads them in a
+    /// ItemHelper creates and updates items with their prices and texts, reads them in a
     /// language (the ItemFilter), and computes renewal periods and prorate coefficients.
     /// </summary>
     public class ItemTests

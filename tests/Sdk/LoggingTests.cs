@@ -8,7 +8,7 @@ using Xunit;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S25 logging: activity and action-trail entries through the loggers that Unity resolves
+    /// Logging: activity and action-trail entries through the loggers that Unity resolves
     /// from the sample configuration's unity section, written by the Enterprise Library stand-in
     /// to the listener of their category (the sample's log file).
     /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Selmevik.Tests.Sdk
 {
-    /// <summary>S1: business objects to data objects (DataObject, UpdateDataObject) and back, no database.</summary>
+    /// <summary>Business objects to data objects (DataObject, UpdateDataObject) and back, no database.</summary>
     public class MappingTests
     {
         [Fact]

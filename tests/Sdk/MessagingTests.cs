@@ -12,7 +12,7 @@ using Xunit;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S17: single messages queued as one-recipient bulk-send jobs, with the notifications saved
+    /// Single messages queued as one-recipient bulk-send jobs, with the notifications saved
     /// beside them.
     /// </summary>
     public class MessagingTests

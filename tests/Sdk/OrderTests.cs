@@ -15,7 +15,7 @@ using Stored = Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S3: OrderHelper computes an order's totals and taxes, checks an order, decides whether an
+    /// OrderHelper computes an order's totals and taxes, checks an order, decides whether an
     /// extra service follows the main subscription, and reads orders.
     /// </summary>
     public class OrderTests

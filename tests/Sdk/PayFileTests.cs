@@ -47,7 +47,7 @@ namespace Selmevik.Tests.Sdk
     }
 
     /// <summary>
-    /// S14: bank payment files imported through PayFileHelper and the plug-in, in a transaction of
+    /// Bank payment files imported through PayFileHelper and the plug-in, in a transaction of
     /// the caller's; the payments go to the billing API.
     /// </summary>
     public class PayFileTests

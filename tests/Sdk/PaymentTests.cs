@@ -52,7 +52,7 @@ namespace Selmevik.Tests.Sdk
     }
 
     /// <summary>
-    /// S8: payment methods, profiles and transactions, and payments made through the plug-in for an
+    /// Payment methods, profiles and transactions, and payments made through the plug-in for an
     /// invoice and for a customer, handed to the billing API.
     /// </summary>
     public class PaymentTests

@@ -11,7 +11,7 @@ using static Selmevik.Tests.Sdk.TaxTests;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S27: PluginFactory makes plug-ins from the rows of the plug-in table (by name, or all of a
+    /// PluginFactory makes plug-ins from the rows of the plug-in table (by name, or all of a
     /// contract) and from a class name.
     /// </summary>
     public class PluginTests

@@ -13,7 +13,7 @@ using Xunit;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S18 reports: saved with their parameters, listed and looked up, and rendered through the
+    /// Reports: saved with their parameters, listed and looked up, and rendered through the
     /// provider, transformer and formatter that the report names by class.
     /// </summary>
     public class ReportTests

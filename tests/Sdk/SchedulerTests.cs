@@ -13,7 +13,7 @@ using Selmevik.Tests.DataLayer;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S15: scheduled tasks found when due, run through their event handler plug-in and saved; the
+    /// Scheduled tasks found when due, run through their event handler plug-in and saved; the
     /// calendar of weekends and holidays (the holidays lie in 2037, where no other test puts any).
     /// </summary>
     public class SchedulerTests

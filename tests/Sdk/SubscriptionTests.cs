@@ -45,7 +45,7 @@ namespace Selmevik.Tests.Sdk
     }
 
     /// <summary>
-    /// S6: a customer's monthly subscription (renewing an earlier one) looked up, updated, renewed,
+    /// A customer's monthly subscription (renewing an earlier one) looked up, updated, renewed,
     /// upgraded, checked and notified for renewal, extended over the termination notice period and
     /// announced by mail.
     /// </summary>

@@ -10,7 +10,7 @@ using Stored = Selmevik.Billing.Core.Sdk.SelmevikAccountApi;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S16: subscriptions queued as tasks to run, handed out when approved, their status changed;
+    /// Subscriptions queued as tasks to run, handed out when approved, their status changed;
     /// the provisioning retry schedule of the sample configuration (5 attempts; from attempt 1
     /// wait 5 minutes, from attempt 3 wait 60).
     /// </summary>

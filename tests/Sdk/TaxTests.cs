@@ -10,7 +10,7 @@ using Xunit;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S13: TaxHelper takes a tax rule from the ITaxPlugin registered in the plug-in table under
+    /// TaxHelper takes a tax rule from the ITaxPlugin registered in the plug-in table under
     /// the rule's name. The tax plug-ins here serve the order and plug-in tests too.
     /// </summary>
     public class TaxTests

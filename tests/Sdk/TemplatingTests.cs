@@ -10,7 +10,7 @@ using Selmevik.Tests.DataLayer;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S29: a $attr$ template of the template table filled with what the data providers give, and
+    /// A $attr$ template of the template table filled with what the data providers give, and
     /// the validator of available-domain data.
     /// </summary>
     public class TemplatingTests

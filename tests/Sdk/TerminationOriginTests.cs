@@ -7,7 +7,7 @@ using Selmevik.Tests.DataLayer;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S22: termination origins read through TerminationOriginHelper.
+    /// Termination origins read through TerminationOriginHelper.
     /// </summary>
     public class TerminationOriginTests
     {

@@ -13,7 +13,7 @@ using Selmevik.Tests.DataLayer;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S9: UpgradeDowngradeHelper keeps upgrade groups and gives a subscription its upgrade and
+    /// UpgradeDowngradeHelper keeps upgrade groups and gives a subscription its upgrade and
     /// downgrade options within them.
     /// </summary>
     public class UpgradeTests

@@ -15,7 +15,7 @@ using Selmevik.Tests.DataLayer;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S12: usage logs stored from entries (duplicates and unknown counters dropped), listed, and
+    /// Usage logs stored from entries (duplicates and unknown counters dropped), listed, and
     /// priced into a usage report by counter range with the item's tax plug-in.
     /// </summary>
     public class UsageTests

@@ -5,7 +5,7 @@ using Xunit;
 namespace Selmevik.Tests.Sdk
 {
     /// <summary>
-    /// S26 workflows: the properties of an account's workflow kept as JSON by WorkflowProperties.
+    /// Workflows: the properties of an account's workflow kept as JSON by WorkflowProperties.
     /// WorkflowEngine (GetWorkflowMapByAccount, InitWorkflow) is not run: its WorkflowRuntime
     /// property needs WF3's runtime types, which Mono's System.Workflow.Runtime does not define, so
     /// the class does not load under Mono.
