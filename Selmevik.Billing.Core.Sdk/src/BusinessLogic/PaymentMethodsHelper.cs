@@ -59,9 +59,9 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic
                 paymentProfileData.AccountId = accountId;
                 paymentProfileData.PluginName = pluginName;
                 paymentProfileData.GuiPluginName = guiPluginName;
-                // New profiles start at status 1. This int is cast to PaymentProfileStatus when
+                // New profiles start Active. This int is cast to PaymentProfileStatus when
                 // the profile is read back.
-                paymentProfileData.Status = 1;
+                paymentProfileData.Status = (int)PaymentProfileStatus.Active;
                 paymentProfileData.PaymentMethod = paymentMethod;
                 paymentProfileData.Attributes = new List<PaymentProfileCustomAttributeData>();
                 foreach (string attributeName in attributes.Keys)
