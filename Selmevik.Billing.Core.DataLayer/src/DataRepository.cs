@@ -32,7 +32,7 @@ namespace Selmevik.Billing.Core.DataLayer
                 this.Session = this.dbManager.session;
             } else {
                 // dbManager stays null on this path, so Dispose never closes the shared session.
-                this.Session = ((Selmevik.Common.ExtensionSupport) Selmevik.Common.ExecutionContext.Current).Extension<DbManager>().session;
+                this.Session = Selmevik.Common.ExecutionContext.Current.Extension<DbManager>().session;
             }
         }
 

@@ -196,7 +196,7 @@ namespace Selmevik.Common
         public bool IsValidUser()
         {
             if (identityDelegation && (userForDelegation != 
-                    ((IPrincipal)(Thread.CurrentPrincipal as IClaimsPrincipal)).Identity.Name))
+                    (Thread.CurrentPrincipal as IClaimsPrincipal).Identity.Name))
             {
                 return false;
             }
@@ -210,9 +210,9 @@ namespace Selmevik.Common
         public T GetService()
         {
             if (identityDelegation && (userForDelegation != 
-                    ((IPrincipal)(Thread.CurrentPrincipal as IClaimsPrincipal)).Identity.Name))
+                    (Thread.CurrentPrincipal as IClaimsPrincipal).Identity.Name))
             {
-                throw new SecurityTokenException("Current user " + ((IPrincipal)(Thread.CurrentPrincipal as IClaimsPrincipal)).Identity.Name + 
+                throw new SecurityTokenException("Current user " + (Thread.CurrentPrincipal as IClaimsPrincipal).Identity.Name + 
                         " is not the user (" + userForDelegation + ") that has opened channel for identity delegation");
             }
             return service;

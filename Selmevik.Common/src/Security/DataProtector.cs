@@ -103,8 +103,6 @@ namespace Selmevik.Common.Security
 
         public string DecryptToByte(byte[] cipherByte)
         {
-            int totalKeyLength = cipherByte.Length * 8;
-
             // Each RSA block is as long as the certificate's key size in bytes.
             byte[] encKey = new byte[rsaDataProtector.cert.PrivateKey.KeySize / 8];
             byte[] encIV = new byte[rsaDataProtector.cert.PrivateKey.KeySize / 8];
