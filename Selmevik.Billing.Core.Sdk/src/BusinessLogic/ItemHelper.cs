@@ -584,8 +584,7 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic {
                 {
                     // The matching entity is held in a local so that each lambda, evaluated
                     // later when AddRange enumerates it, uses this iteration's value.
-                    int typeIndex = i;
-                    CounterType counterType = item.CounterTypes[typeIndex];
+                    CounterType counterType = item.CounterTypes[i];
                     CounterTypeData counterTypeData = counterType.Id != Guid.Empty
                         ? itemData.CounterTypes.FirstOrDefault(c => c.Id == counterType.Id)
                         : newCounterTypeDatas.ElementAtOrDefault(item.CounterTypes.Take(i).Count(c => c.Id == Guid.Empty));
@@ -620,18 +619,18 @@ namespace Selmevik.Billing.Core.Sdk.BusinessLogic {
 
                     if (item.CounterTypes[i].Ranges != null)
                     {
+                        // New ranges follow those kept by id in the same way.
+                        var newRangeDatas = counterTypeData.Ranges.Where(r => !counterType.Ranges.Any(counterRange => counterRange.Id == r.Id)).ToList();
                         for (int j = 0; j < item.CounterTypes[i].Ranges.Count; j++)
                         {
                             if (item.CounterTypes[i].Ranges[j].MultilanguageNames != null)
                             {
-                                // The range index is copied for the same reason. The range is
-                                // looked up in itemData by id, or among the new ranges when new.
-                                int rangeIndex = j;
-                                CounterRange range = item.CounterTypes[i].Ranges[rangeIndex];
+                                // The range is held in a local for the same reason, and looked
+                                // up in itemData by id, or among the new ranges when new.
+                                CounterRange range = item.CounterTypes[i].Ranges[j];
                                 CounterRangeData rangeData = range.Id != Guid.Empty
                                     ? counterTypeData.Ranges.FirstOrDefault(r => r.Id == range.Id)
-                                    : counterTypeData.Ranges.Where(r => !counterType.Ranges.Any(counterRange => counterRange.Id == r.Id))
-                                        .ElementAtOrDefault(counterType.Ranges.Take(j).Count(r => r.Id == Guid.Empty));
+                                    : newRangeDatas.ElementAtOrDefault(counterType.Ranges.Take(j).Count(r => r.Id == Guid.Empty));
                                 if (rangeData == null) continue;
                                 multilanguageDatas.AddRange(
                                     item.CounterTypes[i].Ranges[j].MultilanguageNames.Select(name =>
