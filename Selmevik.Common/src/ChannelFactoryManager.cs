@@ -74,8 +74,9 @@ namespace Selmevik.Common
                     ChannelFactoryOperations.ConfigureChannelFactory(fact);                    
                     factories.Add(hash, fact);
                 }
+
+                return factories[hash];
             }
-            return factories[hash];
         }
     }
 }
